@@ -1115,7 +1115,7 @@ public class Menu : MonoBehaviour {
             if (!JAllCalls.IsSignInFacebookCreditGet())
             {
 				JAllCalls.SetIsSignInFacebookCreditGet("true");
-                PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.unlockAllPlayerPurchased);
+                PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.facebookloginSucc);
                 GameData.SetCoins(GameData.GetCoins() + 250);
 				if(JNotification.instance)
 				{
