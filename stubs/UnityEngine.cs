@@ -621,7 +621,7 @@ namespace UnityEngine
 	/// <summary>A download: it finishes in its constructor, so runs repeat exactly.</summary>
 	public class WWW
 	{
-		static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+		static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(2) };
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
 		public string url { get; private set; }

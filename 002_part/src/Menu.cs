@@ -298,7 +298,7 @@ public class Menu : MonoBehaviour {
 	void TweenSettings()
     {
         currentPage = "Settings";
-        ShowAd("other", 1f, 1.45f);
+        StartCoroutine(ShowAd("other", 1f, 1.45f));
         iTween.ScaleTo(settingPanel.gameObject, iTween.Hash("x", 1, "y", 1, "z", 1, "islocal", true, "time", 0.25f, "delay", 0, "easetype", iTween.EaseType.easeInCirc));
         
     }
@@ -356,7 +356,7 @@ public class Menu : MonoBehaviour {
 		}
         
         currentPage = "Shop";
-        ShowAd("storepage", 1f, 1.45f);
+        StartCoroutine(ShowAd("storepage", 1f, 1.45f));
        
         storePage.SetActive(true);
         iTween.MoveTo(storePage.gameObject, iTween.Hash("x", 0, "y", 0, "z", 0, "islocal", true, "time", 0.25f, "delay", 0, "easetype", iTween.EaseType.easeInCirc));
@@ -414,7 +414,7 @@ public class Menu : MonoBehaviour {
 			JAllCalls.instance.InitStore();
 		}
         currentPage = "LevelSelection";
-        ShowAd("levelcom", 1f, 1.45f);
+        StartCoroutine(ShowAd("levelcom", 1f, 1.45f));
         levelSelectPage.SetActive(true);
         SetPosition();
         iTween.MoveTo(levelSelectPage.gameObject,iTween.Hash("x",0,"y",0,"z",0,"islocal",true,"time",0.25f,"delay",0,"easetype",iTween.EaseType.easeInCirc));
@@ -565,7 +565,7 @@ public class Menu : MonoBehaviour {
 		}
 		
 		LoadInAppPopup();
-        ShowAd("upgradepage", 1f, 1.45f);
+        StartCoroutine(ShowAd("upgradepage", 1f, 1.45f));
         defaultCar.SetActive(false);
         cam.GetComponent<Animator>().SetInteger("Index",1);
         currentPage = "PlayerSelection";

@@ -26,10 +26,28 @@ public abstract class GameTest : IDisposable
 		JInApp.reportsPurchase = false;
 		JAdController.IsAdsdisable = false;
 		BigAd2017.noOfClickDone = 0;
-		Menu.countSBig = 1;
+		Menu.countSBig = 0;
+		BigAd2017.showInvalid = false;
 		Menu.dealShowCount = 0;
 		Console.SetOut(log);
 		Scenes.Register();
+		JAds.JAllIDS.urlxml = ServeXml("");
+	}
+
+	/// <summary>
+	/// Writes the bundled ads XML, with the pictures and the given attribute text changed, to a
+	/// folder of its own, and gives back its file:// URL. Pictures are read from that folder, so no
+	/// test goes to the network.
+	/// </summary>
+	protected string ServeXml(string change, params string[] pictures)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		foreach (string picture in pictures) File.WriteAllBytes(Path.Combine(dir, picture), new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' });
+		string xml = Scenes.BundledXml().Replace("imgUrl=\"\"", "imgUrl=\"" + new Uri(dir + "/") + "\"");
+		if (change != "") xml = xml.Replace(change.Split('>')[0], change.Split('>')[1]);
+		File.WriteAllText(Path.Combine(dir, "ads.xml"), xml);
+		return new Uri(Path.Combine(dir, "ads.xml")).ToString();
 	}
 
 	public void Dispose() { Console.SetOut(console); }
