@@ -226,8 +226,8 @@ namespace UnityEngine
 	{
 		internal class Pending { public MonoBehaviour target; public string method; public float due; }
 
-		/// <summary>Seconds of simulated time a frame takes at time scale 1.</summary>
-		public const float FrameTime = 0.02f;
+		/// <summary>Seconds of simulated time a frame takes at time scale 1 (a power of two, so times add up exactly).</summary>
+		public const float FrameTime = 1f / 64;
 		internal static List<GameObject> objects = new List<GameObject>();
 		/// <summary>Every object of the loaded scenes, active or not.</summary>
 		public static IEnumerable<GameObject> Objects { get { return objects; } }
@@ -245,7 +245,8 @@ namespace UnityEngine
 		/// <summary>Forgets every object, scene and stored setting and sets time back to zero.</summary>
 		public static void Reset()
 		{
-			objects.Clear(); invokes.Clear(); scenes.Clear(); pendingScene = null; activeScene = string.Empty; frameCount = 0;
+			foreach (GameObject g in objects.ToArray()) DestroyObject(g);
+			invokes.Clear(); scenes.Clear(); pendingScene = null; activeScene = string.Empty; frameCount = 0;
 			Time.Reset(); PlayerPrefs.DeleteAll(); Input.Release(); AudioListener.volume = 1; RenderSettings.skybox = null;
 			Application.quitRequested = false;
 		}
