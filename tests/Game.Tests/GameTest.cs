@@ -29,13 +29,14 @@ public abstract class GameTest : IDisposable
 		Menu.countSBig = 0;
 		BigAd2017.showInvalid = false;
 		Menu.dealShowCount = 0;
+		GameData.currentMode = 1;
 		Console.SetOut(log);
 		Scenes.Register();
 		JAds.JAllIDS.urlxml = ServeXml("");
 	}
 
 	/// <summary>
-	/// Writes the bundled ads XML, with the pictures and the given attribute text changed, to a
+	/// Writes the bundled ads XML, with the pictures and the text changed ("OLD>NEW"), to a
 	/// folder of its own, and gives back its file:// URL. Pictures are read from that folder, so no
 	/// test goes to the network.
 	/// </summary>
@@ -68,6 +69,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected string Log { get { return log.ToString(); } }
+	protected int Count(string text) { return Log.Split(text).Length - 1; }
 	protected void Forget() { log.GetStringBuilder().Clear(); }
 	protected static GameObject Obj(string path) { return Program.Find(path); }
 	protected static string Text(string path) { return Obj(path).GetComponent<Text>().text; }
