@@ -17,8 +17,7 @@ public class RCC_CarControllerV3 : MonoBehaviour
 
 public class AN_PackageCheckResult
 {
-	public AN_PackageCheckResult(bool succeeded) { IsSucceeded = succeeded; }
-	public bool IsSucceeded { get; private set; }
+	public bool IsSucceeded;
 }
 
 public static class AndroidNativeUtility

@@ -166,7 +166,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
 
 		/// <summary>World position: the parents' positions added up (the stand-in ignores parent rotation and scale).</summary>
 		public Vector3 position
@@ -216,7 +215,6 @@ namespace UnityEngine
 			return co;
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove(routine); } }
-		public void StopAllCoroutines() { coroutines.Clear(); }
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, due = Time.time + time }); }
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -236,17 +234,15 @@ namespace UnityEngine
 		static string pendingScene;
 		static bool loading;
 		internal static string activeScene = string.Empty;
-		public static int frameCount { get; private set; }
 
 		/// <summary>Registers the code that creates a scene's objects, as the scene file would in Unity.</summary>
 		public static void RegisterScene(string sceneName, Action build) { scenes[sceneName] = build; }
-		public static bool HasScene(string sceneName) { return scenes.ContainsKey(sceneName); }
 
 		/// <summary>Forgets every object, scene and stored setting and sets time back to zero.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject g in objects.ToArray()) DestroyObject(g);
-			invokes.Clear(); scenes.Clear(); pendingScene = null; activeScene = string.Empty; frameCount = 0;
+			invokes.Clear(); scenes.Clear(); pendingScene = null; activeScene = string.Empty;
 			Time.Reset(); PlayerPrefs.DeleteAll(); Input.Release(); AudioListener.volume = 1; RenderSettings.skybox = null;
 			Application.quitRequested = false;
 		}
@@ -269,7 +265,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame: Start and Update, then coroutines, Invokes and a pending scene load.</summary>
 		public static void Step()
 		{
-			frameCount++;
 			Time.Advance(FrameTime);
 			foreach (MonoBehaviour mb in Live())
 			{
@@ -481,7 +476,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
@@ -501,7 +495,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
 		/// <summary>The stand-in's listing of what is stored, for the host.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return values; } }
@@ -547,7 +540,6 @@ namespace UnityEngine
 		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class Animator : Behaviour
@@ -573,7 +565,6 @@ namespace UnityEngine
 	{
 		public Collision(Collider other) { collider = other; }
 		public Collider collider { get; private set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
 
@@ -590,12 +581,10 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public readonly byte[] bytes;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; bytes = new byte[0]; }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		/// <summary>A texture over downloaded bytes; a PNG header gives its size.</summary>
 		public Texture2D(byte[] data)
 		{
-			bytes = data;
 			if (data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
 			{
 				width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
@@ -606,9 +595,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture.name }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture.name }; }
 	}
 
 	public class Material : Object { }
@@ -624,8 +611,8 @@ namespace UnityEngine
 	{
 		static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(2) };
 		public string error { get; private set; }
-		public byte[] bytes { get; private set; }
-		public string url { get; private set; }
+		readonly byte[] bytes;
+		readonly string url;
 
 		public WWW(string url)
 		{

@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
-		public int listenerCount { get { return listeners.Count; } }
 	}
 }
 

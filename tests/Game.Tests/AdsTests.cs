@@ -17,17 +17,14 @@ public class AdsTests : GameTest
 		Assert.Contains("JHeyZap.FetchAd", Log);
 		Assert.Equal(1, JAdsHandler.instance.showBanner);
 
-		Engine.Reset();
-		Scenes.Register();
+		Restart();
 		JAds.JAllIDS.urlxml = "file:///nonexistent/ads.xml";
 		Engine.LoadNow("Splash");
 		Do("wait 1.5");
 		Assert.Contains("JGoogleAds.InitializeAll", Log);
 		Assert.Contains("JGoogleAds.CreateBanner", Log);
 
-		Engine.Reset();
-		Scenes.Register();
-		Forget();
+		Restart();
 		JAds.JAllIDS.urlxml = ServeXml("menu=\"c\" >");
 		Start("Splash");
 		Assert.Contains("Exception", Log);
@@ -51,9 +48,7 @@ public class AdsTests : GameTest
 		JAdController.instance.ShowDirectAds();
 		Assert.DoesNotContain("Show", Log);
 
-		Engine.Reset();
-		Scenes.Register();
-		Forget();
+		Restart();
 		JAds.JAllIDS.urlxml = ServeXml("init=\"0\">init=\"2\"");
 		Start("Splash");
 		JAdController.instance.ShowDirectAds();
@@ -64,23 +59,27 @@ public class AdsTests : GameTest
 	[Fact]
 	public void J37_BigPromoAdShowsFromTheMenuClosesAndOpensTheStoreOnce()
 	{
-		JAds.JAllIDS.urlxml = ServeXml("", Pictures);
+		const string promo = "shouldUse=\"1\" appId=\"sample.game1\" comId=\"com.example.\" url=\"market://details?id=com.example.sample.game1\"";
+		JAds.JAllIDS.urlxml = ServeXml(promo + ">" + promo.Replace("id=com.example.sample.game1", "id=com.example.promo"), Pictures);
 		Start("Menu");
 		Assert.True(Obj("Ads/bigAd").activeSelf);
 		Assert.True(Obj("MoreGame0").activeSelf);
 		Assert.NotNull(Obj("MoreGame0/Picture").GetComponent<Image>().sprite);
 		Obj("MoreGame0/Picture").GetComponent<Button>().onClick.Invoke();
-		Assert.Contains("OpenURL market://details?id=com.example.sample.game1", Log);
+		Assert.Contains("OpenURL market://details?id=com.example.promo", Log);
 
 		Forget();
 		Do("send Ads OnCloseBigAd");
-		Assert.Contains("OpenURL market://details?id=com.example.sample.game1", Log);
+		Assert.Contains("OpenURL market://details?id=com.example.promo", Log);
 		Assert.True(Obj("Ads/bigAd").activeSelf);
 		Do("send Ads OnCloseBigAd");
 		Assert.False(Obj("Ads/bigAd").activeSelf);
 
 		Do("send Ads OnClickAble", "send Ads OnClickAble");
 		Assert.Equal(1, Count("OpenURL " + JAds.JAllIDS.moregameUrl));
+
+		Do("wait 1", "send Ads CallBackFinishWork", "wait 0.2", "send Ads ShowCBigAds");
+		Assert.Equal("market://details?id=com.example.sample.game1", JAdsHandler.instance.closeUrl);
 	}
 
 	[Fact]

@@ -35,6 +35,14 @@ public abstract class GameTest : IDisposable
 		JAds.JAllIDS.urlxml = ServeXml("");
 	}
 
+	/// <summary>A fresh engine and log within a test, as if the program started again.</summary>
+	protected void Restart()
+	{
+		Engine.Reset();
+		Scenes.Register();
+		Forget();
+	}
+
 	/// <summary>
 	/// Writes the bundled ads XML, with the pictures and the text changed ("OLD>NEW"), to a
 	/// folder of its own, and gives back its file:// URL. Pictures are read from that folder, so no

@@ -11,8 +11,7 @@ public class StartTests : GameTest
 		Do("wait 0.2");
 		Assert.Equal("SignInPage", Scene);
 
-		UnityEngine.Engine.Reset();
-		Scenes.Register();
+		Restart();
 		JAllCalls.SetIsSignInGoogleCreditGet("true");
 		UnityEngine.Engine.LoadNow("Splash");
 		Do("wait 3.1");
