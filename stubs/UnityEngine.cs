@@ -63,7 +63,6 @@ namespace UnityEngine
 		bool active = true;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool inScene)
 		{
@@ -119,12 +118,6 @@ namespace UnityEngine
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		/// <summary>The first active object with that name.</summary>
-		public static GameObject Find(string name)
-		{
-			return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 	}
 

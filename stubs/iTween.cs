@@ -9,7 +9,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeOutSine, easeInCirc, bounce }
+	public enum EaseType { easeOutSine, easeInCirc }
 
 	string kind;
 	bool isLocal;
