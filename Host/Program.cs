@@ -99,7 +99,7 @@ public static class Program
 		return parent != null && parent.name == names[i] && Matches(parent.parent, names, i - 1);
 	}
 
-	public static string Describe(GameObject g)
+	static string Describe(GameObject g)
 	{
 		string s = g.name + (g.activeInHierarchy ? " active" : " inactive") + " scale " + g.transform.localScale + " position " + g.transform.localPosition;
 		Text text = g.GetComponent<Text>();

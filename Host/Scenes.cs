@@ -34,11 +34,11 @@ public static class Scenes
 		Fill(Add<SplashLoader>("SplashLoader"));
 
 		GameObject ads = new GameObject("Ads");
-		Add<JAdController>(ads).saved_xml = new TextAsset(BundledXml());
-		JAdsHandler handler = Add<JAdsHandler>(ads);
-		BigAd2017 bigAd = Add<BigAd2017>(ads);
-		SmallAd2017 smallAd = Add<SmallAd2017>(ads);
-		JMoreGameList moreGames = Add<JMoreGameList>(ads);
+		ads.AddComponent<JAdController>().saved_xml = new TextAsset(BundledXml());
+		JAdsHandler handler = ads.AddComponent<JAdsHandler>();
+		BigAd2017 bigAd = ads.AddComponent<BigAd2017>();
+		SmallAd2017 smallAd = ads.AddComponent<SmallAd2017>();
+		JMoreGameList moreGames = ads.AddComponent<JMoreGameList>();
 		foreach (Type t in new[] { typeof(JUnityAds), typeof(JAllCalls), typeof(JGoogleAds), typeof(JHeyZap), typeof(JRewardVideoHandler),
 			typeof(JGameServices), typeof(JFacebook), typeof(JInApp), typeof(JNotification) })
 			ads.AddComponent(t);
@@ -214,11 +214,6 @@ public static class Scenes
 	static T Add<T>(string name) where T : Component
 	{
 		return new GameObject(name).AddComponent<T>();
-	}
-
-	static T Add<T>(GameObject g) where T : Component
-	{
-		return g.AddComponent<T>();
 	}
 
 	static GameObject Child(string name, Transform parent, params Type[] components)
