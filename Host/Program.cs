@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -14,6 +15,8 @@ public static class Program
 	{
 		int xml = Array.IndexOf(args, "--xml");
 		if (xml >= 0 && xml + 1 < args.Length) JAds.JAllIDS.urlxml = args[xml + 1];
+		int prefs = Array.IndexOf(args, "--prefs");
+		if (prefs >= 0 && prefs + 1 < args.Length) PlayerPrefs.Load(args[prefs + 1]);
 		Scenes.Register();
 		Engine.LoadNow("Splash");
 		string line;
@@ -23,6 +26,7 @@ public static class Program
 			string error = Execute(line);
 			if (error != null) Console.WriteLine("? " + error);
 		}
+		if (prefs >= 0) PlayerPrefs.Save();
 		return 0;
 	}
 
@@ -70,11 +74,20 @@ public static class Program
 				}
 				return "unknown event " + w[2];
 			}
+			case "click":
+			{
+				if (w.Length != 2) return "usage: click OBJECT";
+				GameObject target = Find(w[1]);
+				Button button = target != null && target.activeInHierarchy ? target.GetComponent<Button>() : null;
+				if (button == null) return "no active button " + w[1];
+				button.onClick.Invoke();
+				return null;
+			}
 			case "show":
 			{
-				if (w.Length != 2) return "usage: show OBJECT";
-				GameObject target = Find(w[1]);
-				if (target == null) return "no object " + w[1];
+				if (w.Length > 2) return "usage: show [OBJECT]";
+				GameObject target = w.Length == 2 ? Find(w[1]) : null;
+				if (w.Length == 2 && target == null) return "no object " + w[1];
 				Console.WriteLine(Describe(target));
 				return null;
 			}
@@ -99,13 +112,22 @@ public static class Program
 		return parent != null && parent.name == names[i] && Matches(parent.parent, names, i - 1);
 	}
 
+	/// <summary>One line about the object, or about the loaded scene when there is none.</summary>
 	static string Describe(GameObject g)
 	{
+		if (g == null)
+			return "scene " + SceneManager.GetActiveScene().name + " time " + Time.time + " timeScale " + Time.timeScale + " volume " + AudioListener.volume + " skybox " + (RenderSettings.skybox ? RenderSettings.skybox.name : "none");
 		string s = g.name + (g.activeInHierarchy ? " active" : " inactive") + " scale " + g.transform.localScale + " position " + g.transform.localPosition;
 		Text text = g.GetComponent<Text>();
-		if (text != null) s += " text \"" + text.text + "\"";
+		if (text != null) s += " text \"" + text.text + "\" colour " + text.color;
 		Image image = g.GetComponent<Image>();
 		if (image != null) s += " sprite " + (image.sprite ? image.sprite.name : "none") + " fill " + image.fillAmount;
+		AudioSource audio = g.GetComponent<AudioSource>();
+		if (audio != null) s += " sound " + (audio.enabled ? "on" : "off") + " volume " + audio.volume + (audio.isPlaying ? " playing" : " not playing");
+		RCC_Camera camera = g.GetComponent<RCC_Camera>();
+		if (camera != null) s += " following " + (camera.playerCar ? camera.playerCar.name : "none");
+		UnityEngine.AI.NavMeshAgent agent = g.GetComponent<UnityEngine.AI.NavMeshAgent>();
+		if (agent != null) s += " destination " + agent.destination;
 		return s;
 	}
 }

@@ -8,11 +8,13 @@ using UnityEngine;
 public class JGoogleAds : MonoBehaviour
 {
 	public static JGoogleAds instance;
+	bool initialized;
 	void Awake() { instance = this; }
-	public void InitializeAll() { Debug.Log("JGoogleAds.InitializeAll"); }
+	public void InitializeAll() { Debug.Log("JGoogleAds.InitializeAll"); initialized = true; }
 	public void CreateBanner() { Debug.Log("JGoogleAds.CreateBanner"); }
 	public void HideBanner() { Debug.Log("JGoogleAds.HideBanner"); }
-	public bool ShowInterstitialAd() { Debug.Log("JGoogleAds.ShowInterstitialAd"); return true; }
+	/// <summary>Shown only once the ads were initialized.</summary>
+	public bool ShowInterstitialAd() { Debug.Log("JGoogleAds.ShowInterstitialAd"); return initialized; }
 	public void ShowRewardedVideoAd() { Debug.Log("JGoogleAds.ShowRewardedVideoAd"); Invoke("VideoFinished", 1f); }
 	void VideoFinished() { JUnityAds.instance.GiveSomeReward(); }
 }

@@ -491,6 +491,16 @@ namespace UnityEngine
 		public static void DeleteAll() { values.Clear(); }
 		/// <summary>The stand-in's listing of what is stored, for the host.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return values; } }
+		static string file;
+		/// <summary>The stand-in's reading of the host's --prefs FILE, where Save then writes.</summary>
+		public static void Load(string path)
+		{
+			file = path;
+			if (!System.IO.File.Exists(path)) return;
+			foreach (var pair in System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, System.Text.Json.JsonElement>>(System.IO.File.ReadAllText(path)))
+				values[pair.Key] = pair.Value.ValueKind == System.Text.Json.JsonValueKind.Number ? pair.Value.GetInt32() : (object)pair.Value.GetString();
+		}
+		public static void Save() { if (file != null) System.IO.File.WriteAllText(file, System.Text.Json.JsonSerializer.Serialize(values)); }
 	}
 
 	public static class Random
@@ -529,7 +539,9 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public float volume = 1f;
+		float level = 1f;
+		/// <summary>Kept within 0..1, as Unity does.</summary>
+		public float volume { get { return level; } set { level = Math.Clamp(value, 0f, 1f); } }
 		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }

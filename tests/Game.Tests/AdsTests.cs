@@ -54,6 +54,7 @@ public class AdsTests : GameTest
 		JAdController.instance.ShowDirectAds();
 		Assert.Contains("JGoogleAds.ShowInterstitialAd", Log);
 		Assert.DoesNotContain("Advertisement.Show", Log);
+		Assert.Contains("JRewardVideoHandler.ShowInterstitailAdAppLovin False", Log);
 	}
 
 	[Fact]
@@ -65,7 +66,7 @@ public class AdsTests : GameTest
 		Assert.True(Obj("Ads/bigAd").activeSelf);
 		Assert.True(Obj("MoreGame0").activeSelf);
 		Assert.NotNull(Obj("MoreGame0/Picture").GetComponent<Image>().sprite);
-		Obj("MoreGame0/Picture").GetComponent<Button>().onClick.Invoke();
+		Do("click MoreGame0/Picture");
 		Assert.Contains("OpenURL market://details?id=com.example.promo", Log);
 
 		Forget();
@@ -91,11 +92,10 @@ public class AdsTests : GameTest
 		Assert.Equal(new Vector3(402, 0, 0), Obj("MoreGame2").transform.localPosition);
 		Assert.Equal(new Vector3(0, -320, 0), Obj("MoreGame3").transform.localPosition);
 		Assert.NotNull(Obj("exitPic3").GetComponent<Image>().sprite);
-		Obj("MoreGame4/Picture").GetComponent<Button>().onClick.Invoke();
-		Assert.Contains("OpenURL market://details?id=com.example.sample.game4", Log);
-
 		Do("send Ads ShowMoreGame");
 		Assert.True(Obj("moreGameContent0").activeSelf && Obj("Ads/camera_Ads").activeSelf);
+		Do("click MoreGame4/Picture");
+		Assert.Contains("OpenURL market://details?id=com.example.sample.game4", Log);
 		Do("send Ads ShowExitPage");
 		Assert.True(Obj("Ads/exitPage").activeSelf && !Obj("moreGameContent0").activeSelf);
 		Do("send Ads ShowExitPage2");

@@ -247,7 +247,9 @@ public class InGameTests : GameTest
 		AudioSource pedal = Obj("acceleration").GetComponent<AudioSource>();
 		Do("send GearManager ChangeGear 2", "send GameManager Accelerat", "wait 1");
 		Assert.Equal(0f, pedal.volume);
-		Do("send GearManager ChangeGear 1", "send GameManager Accelerat", "wait 1");
+		Do("send GearManager ChangeGear 1", "send GameManager Accelerat", "wait 0.1", "send GameManager OnReleaseAccel", "wait 1");
+		Assert.Equal(0f, pedal.volume);
+		Do("send GameManager Accelerat", "wait 1");
 		Assert.Equal(0.3f, pedal.volume, 3);
 		Do("send GameManager OnReleaseAccel", "wait 1");
 		Assert.Equal(0f, pedal.volume, 3);

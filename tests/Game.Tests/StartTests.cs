@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Xunit;
 
 public class StartTests : GameTest
@@ -5,17 +7,23 @@ public class StartTests : GameTest
 	[Fact]
 	public void J1_SplashLoadsSignInPageAfterThreeSecondsOrMenuOnceTheBonusWasTaken()
 	{
-		UnityEngine.Engine.LoadNow("Splash");
-		Do("wait 2.9");
-		Assert.Equal("Splash", Scene);
-		Do("wait 0.2");
-		Assert.Equal("SignInPage", Scene);
+		string prefs = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N") + ".json");
+		RunHost(prefs, "wait 2.9", "show", "wait 0.2", "show", "send SignInPage onSigIn", "wait 0.1");
+		Assert.Contains("scene Splash ", Log);
+		Assert.Contains("scene SignInPage ", Log);
+		Assert.Equal(250, Coins);
 
 		Restart();
-		JAllCalls.SetIsSignInGoogleCreditGet("true");
-		UnityEngine.Engine.LoadNow("Splash");
-		Do("wait 3.1");
+		RunHost(prefs, "wait 3.1");
 		Assert.Equal("Menu", Scene);
+		Assert.Equal(250, Coins);
+	}
+
+	/// <summary>Starts the host with --prefs FILE and the given lines as its input.</summary>
+	static void RunHost(string prefs, params string[] lines)
+	{
+		Console.SetIn(new StringReader(string.Join("\n", lines)));
+		Program.Main(new[] { "--prefs", prefs });
 	}
 
 	[Fact]
