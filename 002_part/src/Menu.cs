@@ -91,8 +91,8 @@ public class Menu : MonoBehaviour {
     /// </summary>
     int watchCount_;
     /// <summary>
-    /// Count of videos watched in this run, shared by the level and car unlock flows. Only the car
-    /// flow resets it, so a level unlock can start from the count left by an earlier attempt.
+    /// Count of videos watched in this run, shared by the level and car unlock flows. Each flow
+    /// resets it when its unlock is done.
     /// </summary>
     int watchCount;
     int levelToUnlock;
@@ -195,6 +195,7 @@ public class Menu : MonoBehaviour {
         SetCarMode();
         HideBanner();
         HideGPlus();
+        SetAvailablityList();
         GameData.SetComeFrom(string.Empty);
 
     }
@@ -841,7 +842,7 @@ public class Menu : MonoBehaviour {
                 if (watchCount >= levelWatchCount[levelToUnlock])
                 {
                     CallBackUnlockLevelByVideo();
-
+                    watchCount = 0;
                 }
                 else
                 {

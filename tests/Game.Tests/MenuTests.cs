@@ -69,6 +69,11 @@ public class MenuTests : GameTest
 		Assert.Equal("你刚解锁了一个新关卡", PopUpMessage);
 		Assert.Equal(3, GameData.AlreadyWatchVideo(3, "Level"));
 		Assert.Equal(Vector3.zero, Position("levelSelectPage"));
+
+		Do("send Level4 OnClick", "wait 2");
+		Assert.False(GameData.IsLevelUnlock(4, 1));
+		Do("wait 3");
+		Assert.True(GameData.IsLevelUnlock(4, 1));
 	}
 
 	[Fact]
@@ -259,8 +264,7 @@ public class MenuTests : GameTest
 	public void J18_YouTubeSubscriptionRewardsOnceAndSwapsTheListForFreeCredit()
 	{
 		Start("Menu");
-		Do("send Menu SetAvailablityList");
-		Assert.True(Obj("youtubeSubs_LS").activeSelf);
+		Assert.True(Obj("youtubeSubs_LS").activeSelf && !Obj("freecredit_LS").activeSelf);
 		Do("send Menu YouTubeScribeClick", "wait 1");
 		Assert.Contains("OpenURL " + JAds.JAllIDS.youtubesubUrl, Log);
 		Assert.Equal(1000, Coins);
@@ -272,6 +276,10 @@ public class MenuTests : GameTest
 		Assert.Equal(1000, Coins);
 		Do("send Menu FreeCredit");
 		Assert.True(Obj("freeCreditPage").activeSelf);
+
+		Engine.LoadNow("Menu");
+		Do("wait 0.1");
+		Assert.True(Obj("freecredit_LS").activeSelf && !Obj("youtubeSubs_LS").activeSelf);
 	}
 
 	[Fact]
