@@ -102,11 +102,11 @@ public class GameData : MonoBehaviour
     }
 
     /// <summary>
-    /// Always true; the value stored by SetVIPSession is never read back here.
+    /// True when SetVIPSession stored 1.
     /// </summary>
     public static bool IsVIPSession()
     {
-        return true;
+        return PlayerPrefs.GetInt("IsVIPSession") == 1;
     }
 	  public static void SetVIPSession(int val)
     {

@@ -413,7 +413,7 @@ public class GameManager : MonoBehaviour {
 		string Hours = string.Format("{0:0}:{1:00}", iMin, iSec);
 
 
-		// BeamFiveSecond starts the beeps only once per run, guarded by isStartedBeap.
+		// BeamFiveSecond starts the beeps only once per countdown, guarded by isStartedBeap.
 		if (currentTime <= 5 && !isPageThere) 
 		{
 			BeamFiveSecond ();
@@ -557,11 +557,12 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// A rescue restarts the clock with 60 seconds rather than the level's table time and resets
-	/// the red countdown colour to white.
+	/// the red countdown colour to white and the five-second warning.
 	/// </summary>
 	void SaveFor20Sec()
 	{
 		timerText.color = Color.white;
+		isStartedBeap = false;
 		levelTime = 60;
 		_startTime = Time.time;
 		stopTimer = false;
@@ -1801,11 +1802,5 @@ public class GameManager : MonoBehaviour {
 		{
 			JAllCalls.instance.GiveRewards ();
 		}
-
-
-		// This pays coins directly as well as setting rewardFor to "XCoins", so a later video
-		// callback would pay a second 200 × vipBonus.
-		GameData.SetCoins (GameData.GetCoins () + ((200) * GameData.vipBonus));
-		StartCoroutine (AnimateCoins ());
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -72,8 +73,11 @@ public class InGameTests : GameTest
 		Assert.Equal(50, Coins);
 		Assert.False(Shown("saveMePanel"));
 		Assert.Equal("0:58", Text("timerText"));
+		Do("wait 56");
+		Assert.Equal(Color.red, Obj("timerText").GetComponent<Text>().color);
+		Assert.True(Engine.Objects.Count(g => g.name == "BeapSound(Clone)") > 5);
 
-		Do("wait 60", "send GameManager OnUseCoinsToContinue");
+		Do("wait 4", "send GameManager OnUseCoinsToContinue");
 		Assert.Contains("Toast: Not Enough Coins", Log);
 		Assert.Equal(50, Coins);
 		Do("send GameManager OnWatchToContinue", "wait 1.1");
@@ -108,20 +112,20 @@ public class InGameTests : GameTest
 		Do("wait 10");
 		Complete();
 		Assert.True(GameData.IsLevelUnlock(2, 1));
-		Assert.Equal(14 * 20 * 3 * 2, GameData.GetLevelBest(1, 1));
-		Assert.Equal("1680", Text("scoreTxt"));
-		Assert.Equal("1680", Text("totalTxt"));
+		Assert.Equal(14 * 20 * 3, GameData.GetLevelBest(1, 1));
+		Assert.Equal("840", Text("scoreTxt"));
+		Assert.Equal("840", Text("totalTxt"));
 		Assert.Equal(3, GameData.GetCurrentLevelStar(1, 1));
-		Assert.True(Obj("star2").activeSelf && Obj("ifVip").activeSelf && Obj("levelcleared").activeSelf);
-		Assert.Contains("JGameServices.SubmitScore 1680", Log);
+		Assert.True(Obj("star2").activeSelf && Obj("ifNoVip").activeSelf && !Obj("ifVip").activeSelf && Obj("levelcleared").activeSelf);
+		Assert.Contains("JGameServices.SubmitScore 840", Log);
 		Assert.Contains("JGameServices.UnlockAchievement 1", Log);
-		Assert.Contains("JGameServices.UnlockAchievement 8", Log);
+		Assert.DoesNotContain("JGameServices.UnlockAchievement 8", Log);
 
 		Engine.LoadNow("InGame");
 		Do("wait 0.1", "touch Finish OnTriggerEnter colBody", "wait 1");
 		Assert.True(Obj("LevelCompletedPanel").activeSelf);
-		Assert.Equal(1680, GameData.GetLevelBest(1, 1));
-		Assert.Equal(1680 + 120, GameData.GetTotalScore());
+		Assert.Equal(840, GameData.GetLevelBest(1, 1));
+		Assert.Equal(840 + 60, GameData.GetTotalScore());
 	}
 
 	[Fact]
@@ -163,12 +167,12 @@ public class InGameTests : GameTest
 		Assert.Equal(100, Coins);
 		Assert.Equal(0f, Obj("luckyPanel").transform.localPosition.x);
 		Do("send GameManager XCoinsClaim");
+		Assert.Equal(100, Coins);
+		Do("wait 3");
 		Assert.Equal(300, Coins);
-		Do("wait 1.1");
-		Assert.Equal(500, Coins);
 
 		Do("send GameManager ShowRewards 3", "wait 3.3");
-		Assert.Equal(500, Coins);
+		Assert.Equal(300, Coins);
 		Assert.True(Obj("rewardNo1").activeSelf && Obj("rewardNo2").activeSelf && Obj("unluckyBtn0").activeSelf);
 		Assert.Equal("祝你下次好运", Text("textForBetterThenNExtTime"));
 		Do("send GameManager OnUnlucky", "wait 5.2");

@@ -316,7 +316,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J22_SoundStartsOnAndTogglesAndTheVipBadgeShowsVip()
+	public void J22_SoundStartsOnAndTogglesAndTheVipBadgeShowsNoVipWithoutThePurchase()
 	{
 		Start("Menu");
 		Assert.Equal("On", PlayerPrefs.GetString("Sound"));
@@ -329,6 +329,6 @@ public class MenuTests : GameTest
 		Assert.Equal(0f, AudioListener.volume);
 		Do("send SoundOnOff SwitchSound");
 		Assert.Equal(1f, AudioListener.volume);
-		Assert.Equal("vip", Obj("VipBonusImage").GetComponent<Image>().sprite.name);
+		Assert.Equal("noVip", Obj("VipBonusImage").GetComponent<Image>().sprite.name);
 	}
 }

@@ -56,9 +56,12 @@ public class RulesTests : GameTest
 		for (int i = 0; i < 2; i++) Do("touch Rally1(Clone) OnCollisionEnter Obstacle", "wait 2", "send GameManager OnSaveMeCrash");
 		Assert.Equal(2, GameData.starCollected);
 		Do("wait 5.9", "send GameManager OnFinished", "wait 1");
-		Assert.Equal(10 * 20 * 2 * 2, GameData.GetLevelBest(1, 1));
+		Assert.Equal(10 * 20 * 2 * 1, GameData.GetLevelBest(1, 1));
 		Assert.Equal(2, GameData.GetCurrentLevelStar(1, 1));
 
+		Engine.LoadNow("Menu");
+		JInApp.reportsPurchase = true;
+		Do("wait 0.1", "send Menu PurchaseItem 9");
 		GameData.SetMode(2);
 		Engine.LoadNow("InGame");
 		Do("wait 0.1", "touch Rally1(Clone) OnTriggerEnter SavePoint", "touch Rally1(Clone) OnCollisionEnter Obstacle", "wait 2",
