@@ -89,16 +89,15 @@ public class BigAd2017 : MonoBehaviour
 
         // This array is replaced in CreateBigAd, sized to the list of games actually shown.
         moreGamesTextues = new GUITexture[maxCount];
-        // Every pass reads the first "bigAdToShow" node, so the list holds maxCount copies of the
-        // same game.
+        // Pass i reads the i-th "bigAdToShow" node, so the XML lists maxCount games.
         for (int i = 0; i < maxCount; i++)
         {
-            string appName = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[0]).Attributes.GetNamedItem("appName").Value;
-            string shouldUse = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[0]).Attributes.GetNamedItem("shouldUse").Value;
-            string appId = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[0]).Attributes.GetNamedItem("appId").Value;
-            string comId = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[0]).Attributes.GetNamedItem("comId").Value;
+            string appName = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("appName").Value;
+            string shouldUse = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("shouldUse").Value;
+            string appId = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("appId").Value;
+            string comId = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("comId").Value;
 
-            string _url = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[0]).Attributes.GetNamedItem("url").Value;
+            string _url = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("url").Value;
 
 
             JMoreGameClass newMore = new JMoreGameClass()
@@ -249,8 +248,8 @@ public class BigAd2017 : MonoBehaviour
 
     void StarCheckingUnInStallGames()
     {
-        // Shares the list instance rather than copying it.
-        _UnInstalledList = fetchedList;
+        // A copy, so CallBackFinishWork's Clear leaves fetchedList whole.
+        _UnInstalledList = new List<JMoreGameClass>(fetchedList);
         StartCoroutine(CreateBigAd());
     }
 

@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour {
 	public Text loadingMsg;
 	public AudioSource brakeSource;
 
-	public GameManager()
+	void Awake()
 	{
 		Debug.LogError("======GameManager========"+name);
 	}
@@ -1526,12 +1526,15 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The park gear starts the fill check only while all three triggers are held.
+	/// The park gear starts the fill check only while all three triggers are held; pressed again,
+	/// it starts the check over.
 	/// </summary>
 	public void OnParkGear()
 	{
 		if (isStay) 
 		{
+			if (parkingRoutine != null)
+				StopCoroutine (parkingRoutine);
 			parkingRoutine = StartCoroutine (CheckForParking());
 			parkingImage.gameObject.SetActive(true);
 			parkingImage.fillAmount = 0f;

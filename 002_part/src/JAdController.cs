@@ -74,9 +74,11 @@ public class JAdController : MonoBehaviour {
 			url = string.Empty+JAllIDS.urlxml;
 			WWW serverData = new WWW(url);
 			 yield return serverData;
+			 bool loaded = false;
 			 if (serverData.error == null)
 			{
-				
+				try
+				{
 				// Starting the interstitial cooldown at load time means the first Showad call must
 				// wait timeToLoad seconds. The offline branch leaves previousTime at 0, so the
 				// first call there can show at once once Time.time passes timeToLoad.
@@ -86,13 +88,10 @@ public class JAdController : MonoBehaviour {
 				doc.XmlResolver = null;
 				doc.LoadXml(serverData.text);
 				
-				GetComponent<BigAd2017>().Initialize(doc);
-				GetComponent<JMoreGameList>().Initialize(doc);
-				
 				
 				// The bundled and downloaded XML share one layout: the first "GameName/ads" node
-				// must exist and carry every attribute read below. A missing attribute gives a
-				// null node, so reading .Value throws and the rest of Start never runs.
+				// must exist and carry every attribute read below. A page that is no XML, or a
+				// missing or non-numeric attribute, throws, and the bundled copy is read instead.
 				node1 = doc.SelectNodes("GameName/ads") [0];
 					
 				nodeVal[0] = (node1.Attributes.GetNamedItem("menu")).Value;
@@ -127,11 +126,18 @@ public class JAdController : MonoBehaviour {
 				timeToU = int.Parse(nodeTime[1]);
 				timeToAmz = int.Parse(nodeTime[2]);
 				
+				GetComponent<BigAd2017>().Initialize(doc);
+				GetComponent<JMoreGameList>().Initialize(doc);
 				// SetAdsSequenceVal calls InitializeAds, so this must come after initializeType is
 				// read. Otherwise the default "0" networks would start.
 				SetAdsSequenceVal(nodeVal[0],nodeVal[1],nodeVal[2],nodeVal[3],nodeVal[4],nodeVal[5],nodeVal[6]);	
+				loaded = true;
+				}
+				catch (System.Exception)
+				{
+				}
 			}
-			else
+			if (!loaded)
 			{
 				
 				XmlDocument doc = new XmlDocument();

@@ -365,7 +365,7 @@ public class JMoreGameList : MonoBehaviour
 				string currentGameUrl = _UnInstalledList[i - 1].marketUrl;
 
 				// Only the first tile with a loaded picture feeds the small ad.
-				if( i == 1 )
+				if( !SmallAd2017.instance.canShow )
 				{
 					SmallAd2017.instance.SetPics( newSprite, currentGameUrl );
 				}

@@ -43,7 +43,7 @@ public class Menu : MonoBehaviour {
     /// Coin price per car index, read by the price label and by BuyCarusingCoins. Index 0 and 1
     /// cost nothing.
     /// </summary>
-    int[] price = new int[] { 0,0,50000, 80000, 120000, 140000, 150000, 200000, 250000, 300000, 320000,380000, 400000, 420000,4500000, 500000, 520000, 540000, 560000, 580000, 600000,620000 };
+    int[] price = new int[] { 0,0,50000, 80000, 120000, 140000, 150000, 200000, 250000, 300000, 320000,380000, 400000, 420000,450000, 500000, 520000, 540000, 560000, 580000, 600000,620000 };
 
     string[] priceInString = new string[] { "0", "0", "50,000", "80,000", "1,20,000", "1,40,000", "1,50,000", "2,00,000", "2,50,000",
                                             "3,00,000", "3,20,000","3,80,000","4,00,000"," 4,50,000",
@@ -92,7 +92,7 @@ public class Menu : MonoBehaviour {
     int watchCount_;
     /// <summary>
     /// Count of videos watched in this run, shared by the level and car unlock flows. Each flow
-    /// resets it when its unlock is done.
+    /// resets it when its unlock is done, and the car flow also when its chain starts.
     /// </summary>
     int watchCount;
     int levelToUnlock;
@@ -942,6 +942,7 @@ public class Menu : MonoBehaviour {
     public void OnWatchToUnlockCar()
     {
         rewardFor = "Car";
+        watchCount = 0;
         if(JAllCalls.instance)
         {
             JAllCalls.instance.GiveRewards();
@@ -1112,8 +1113,12 @@ public class Menu : MonoBehaviour {
             {
                 signFImage.sprite = signOutFb;
             }
-            // The one-time Facebook bonus is checked whether or not the connection succeeded.
-            if (!JAllCalls.IsSignInFacebookCreditGet())
+            else
+            {
+                signFImage.sprite = signInFb;
+            }
+            // The one-time Facebook bonus is given only once the connection succeeded.
+            if (JAllCalls.instance.IsConnectedWithFacebook() && !JAllCalls.IsSignInFacebookCreditGet())
             {
 				JAllCalls.SetIsSignInFacebookCreditGet("true");
                 PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.facebookloginSucc);

@@ -123,7 +123,7 @@ public class MoreGame2017 : MonoBehaviour {
 	}
 
 	void SetFeaturePic(){
-		if (featureTexture) {
+		if (featureTexture && featureTexture.texture) {
 			isFeaturePicReady = true;
 			Sprite newSprite = null;
 			ConvertTextureToSprite (featureTexture.texture as Texture2D, out newSprite);
@@ -136,7 +136,7 @@ public class MoreGame2017 : MonoBehaviour {
 		}
 	}
 	void SetExitPic(){
-		if (exitTexture) {
+		if (exitTexture && exitTexture.texture) {
 			isExitPicReady = true;
 			Sprite newSprite = null;
 			ConvertTextureToSprite (exitTexture.texture as Texture2D, out newSprite);
@@ -195,9 +195,8 @@ public class MoreGame2017 : MonoBehaviour {
 				// last value.
 				string currentGameUrl = moreGamesList [i - 1].marketUrl;
 				
-				// The first successful tile also seeds the small ad; if tile 1's image failed, the
-				// small ad is never set up.
-				if(i == 1){
+				// The first successful tile also seeds the small ad.
+				if(!SmallAd2017.instance.canShow){
 					SmallAd2017.instance.SetPics(newSprite, currentGameUrl);
 				}
 

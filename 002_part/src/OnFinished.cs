@@ -12,7 +12,7 @@ public class OnFinished : MonoBehaviour
 	{
 		Debug.LogError("=====OnTriggerEnter ========"+col.tag + "======="+col.transform.tag +((attackTime - attackTimer).ToString()));
 
-		if(col.tag == "Player" ||  (attackTime - attackTimer) > 0.01 )
+		if(col.tag == "Player" &&  (attackTime - attackTimer) > 0.01 )
 		{
 			GameManager.instance.OnFinished();
 		}

@@ -59,15 +59,15 @@ public class PopUpManager : MonoBehaviour {
 		// action.
 		yesBtn.onClick.RemoveAllListeners ();
 		retryBtn.onClick.RemoveAllListeners ();
-		// Yes and No are hidden here, after the public SetMessage has picked the button group. For
-		// the yesNo type this leaves only the group container visible.
-		yesBtn.gameObject.SetActive (false);
-		noBtn.gameObject.SetActive (false);
+		// Yes and No are shown only with the yesNo group that the public SetMessage has picked.
+		yesBtn.gameObject.SetActive (yesNoGroup.activeSelf);
+		noBtn.gameObject.SetActive (yesNoGroup.activeSelf);
 		switch (tm) {
 		case TypeOfMessage.levelisUnlock_Succ:
 			title.text = "真了不起";
 			desM.text = "你刚解锁了一个新关卡";
 			desT.text = "恭喜!";
+			desB.text = string.Empty;
 			break;
 		case TypeOfMessage.playerIsUnlock_Succ:
 			title.text = "厉害了大兄弟";
@@ -226,8 +226,8 @@ public class PopUpManager : MonoBehaviour {
 			retryBtn.gameObject.SetActive (true);
 			break;
 		}
-		// Must run after the button groups are set, because it hides Yes and No and replaces the
-		// listeners.
+		// Must run after the button groups are set, because it shows Yes and No by the group and
+		// replaces the listeners.
 		SetMessage (out titleTxt, out destTTxt, out destMTxt, out destBTxt, tm);
 		// The pop-up opens by scaling up from zero to full size.
 		iTween.ScaleTo (gameObject, iTween.Hash ("x", 1, "y", 1, "time", 0.45, "delay", 0, "easetype", iTween.EaseType.easeOutSine));

@@ -7,7 +7,7 @@ public class AdsTests : GameTest
 	static readonly string[] Pictures = { "sample.game1.jpg", "sample.game2.jpg", "sample.game3.jpg", "sample.game4.jpg" };
 
 	[Fact]
-	public void J35_SetupReadsTheServedXmlElseTheBundledCopyAndABadDocumentStopsIt()
+	public void J35_SetupReadsTheServedXmlElseTheBundledCopyAndABadBundledCopyStopsIt()
 	{
 		JAds.JAllIDS.urlxml = ServeXml("init=\"0\">init=\"1\"");
 		Start("Splash");
@@ -27,6 +27,14 @@ public class AdsTests : GameTest
 		Restart();
 		JAds.JAllIDS.urlxml = ServeXml("menu=\"c\" >");
 		Start("Splash");
+		Assert.Contains("JGoogleAds.CreateBanner", Log);
+		Assert.Single(Engine.Objects, g => g.name == "MoreGame0");
+
+		Restart();
+		JAds.JAllIDS.urlxml = ServeXml("menu=\"c\" >");
+		Engine.LoadNow("Splash");
+		Obj("Ads").GetComponent<JAdController>().saved_xml = new TextAsset("<GameName/>");
+		Do("wait 2.5");
 		Assert.Contains("Exception", Log);
 		Assert.DoesNotContain("CreateBanner", Log);
 	}
@@ -61,8 +69,10 @@ public class AdsTests : GameTest
 	public void J37_BigPromoAdShowsFromTheMenuClosesAndOpensTheStoreOnce()
 	{
 		const string promo = "shouldUse=\"1\" appId=\"sample.game1\" comId=\"com.example.\" url=\"market://details?id=com.example.sample.game1\"";
-		JAds.JAllIDS.urlxml = ServeXml(promo + ">" + promo.Replace("id=com.example.sample.game1", "id=com.example.promo"), Pictures);
+		string second = " /><bigAdToShow appName=\"Sample Game 2\" " + promo.Replace("game1", "game2");
+		JAds.JAllIDS.urlxml = ServeXml("noOfBigAd=\"1\">noOfBigAd=\"2\"|" + promo + ">" + promo.Replace("id=com.example.sample.game1", "id=com.example.promo") + second, Pictures);
 		Start("Menu");
+		Assert.Contains("sample.game2", Obj("bigAd/MoreGame1/Picture").GetComponent<Image>().sprite.name);
 		Assert.True(Obj("Ads/bigAd").activeSelf);
 		Assert.True(Obj("MoreGame0").activeSelf);
 		Assert.NotNull(Obj("MoreGame0/Picture").GetComponent<Image>().sprite);

@@ -44,9 +44,9 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// Writes the bundled ads XML, with the pictures and the text changed ("OLD>NEW"), to a
-	/// folder of its own, and gives back its file:// URL. Pictures are read from that folder, so no
-	/// test goes to the network.
+	/// Writes the bundled ads XML, with the pictures and the text changed ("OLD>NEW", several
+	/// joined by '|'), to a folder of its own, and gives back its file:// URL. Pictures are read
+	/// from that folder, so no test goes to the network.
 	/// </summary>
 	protected string ServeXml(string change, params string[] pictures)
 	{
@@ -54,7 +54,7 @@ public abstract class GameTest : IDisposable
 		Directory.CreateDirectory(dir);
 		foreach (string picture in pictures) File.WriteAllBytes(Path.Combine(dir, picture), new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' });
 		string xml = Scenes.BundledXml().Replace("imgUrl=\"\"", "imgUrl=\"" + new Uri(dir + "/") + "\"");
-		if (change != "") xml = xml.Replace(change.Split('>')[0], change.Split('>')[1]);
+		foreach (string c in change.Split('|', StringSplitOptions.RemoveEmptyEntries)) xml = xml.Replace(c.Split('>', 2)[0], c.Split('>', 2)[1]);
 		File.WriteAllText(Path.Combine(dir, "ads.xml"), xml);
 		return new Uri(Path.Combine(dir, "ads.xml")).ToString();
 	}

@@ -93,7 +93,7 @@ public class InGameTests : GameTest
 		Play();
 		Do("touch ParkFront OnTriggerStay colBody", "touch ParkBack OnTriggerStay colBody", "send GameManager OnParkGear");
 		Assert.False(Obj("parkingImage").activeSelf);
-		Do("touch ParkMiddle OnTriggerStay colBody", "send GameManager OnParkGear", "wait 1");
+		Do("touch ParkMiddle OnTriggerStay colBody", "send GameManager OnParkGear", "send GameManager OnParkGear", "wait 1");
 		Assert.Equal(0.35f, Obj("parkingImage").GetComponent<Image>().fillAmount);
 		Do("touch ParkBack OnTriggerExit colBody", "wait 4");
 		Assert.False(Obj("parkingImage").activeSelf);
@@ -122,10 +122,12 @@ public class InGameTests : GameTest
 		Assert.DoesNotContain("JGameServices.UnlockAchievement 8", Log);
 
 		Engine.LoadNow("InGame");
-		Do("wait 0.1", "touch Finish OnTriggerEnter colBody", "wait 1");
+		Do("wait 0.1", "touch Finish OnTriggerEnter Obstacle", "wait 1");
+		Assert.False(Obj("LevelCompletedPanel").activeSelf);
+		Do("touch Finish OnTriggerEnter colBody", "wait 1");
 		Assert.True(Obj("LevelCompletedPanel").activeSelf);
 		Assert.Equal(840, GameData.GetLevelBest(1, 1));
-		Assert.Equal(840 + 60, GameData.GetTotalScore());
+		Assert.Equal(840 + 120, GameData.GetTotalScore());
 	}
 
 	[Fact]

@@ -134,6 +134,12 @@ public class MenuTests : GameTest
 		Assert.Equal(10000, Coins);
 		Assert.False(GameData.IsVehicleUnlock(3, 1));
 		Assert.Equal("兄弟你金币不太够啊", PopUpMessage);
+
+		GameData.SetCoins(450000);
+		for (int car = 3; car < 14; car++) Do("wait 0.4", "send Menu OnNextPlayer");
+		Do("send Menu BuyCarusingCoins");
+		Assert.Equal(0, Coins);
+		Assert.True(GameData.IsVehicleUnlock(14, 1));
 	}
 
 	[Fact]
@@ -143,9 +149,11 @@ public class MenuTests : GameTest
 		OpenCars();
 		Do("send Menu OnNextPlayer", "send Menu OnWatchToUnlockCar");
 		Assert.Equal("如果视频未加载,请点击重试\n", PopUpMessage);
-		Do("wait 4");
+		Do("wait 1.2", "send Menu OnWatchToGetCoins", "wait 3");
+		Assert.Equal("5X", Text("watchToUnlockCarNText"));
+		Do("send Menu OnWatchToUnlockCar", "wait 6");
 		Assert.False(GameData.IsVehicleUnlock(2, 1));
-		Do("wait 6");
+		Do("wait 1.5");
 		Assert.True(GameData.IsVehicleUnlock(2, 1));
 		Assert.Equal("你刚解锁了一辆新车", PopUpMessage);
 		Assert.True(Obj("unlockItem").activeSelf);

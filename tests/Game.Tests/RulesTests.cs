@@ -124,7 +124,7 @@ public class RulesTests : GameTest
 		Start("Menu");
 		PopUpManager popUp = PopUpManager.instance;
 		popUp.SetMessage(PopUpManager.TypeOfButton.yesNo, PopUpManager.TypeOfMessage.GetCoins_Succ);
-		Assert.True(Obj("yesNoGroup").activeSelf && !Obj("okGroup").activeSelf && !Obj("retryBtn").activeSelf);
+		Assert.True(Obj("yesNoGroup").activeSelf && Obj("yesBtn").activeSelf && Obj("noBtn").activeSelf && !Obj("okGroup").activeSelf && !Obj("retryBtn").activeSelf);
 		Assert.Equal("你想要获得更多免费金币吗 ?", Text("destBTxt"));
 		popUp.yesBtn.onClick.Invoke();
 		Assert.Contains("JFacebook.PostMsg", Log);
