@@ -56,21 +56,21 @@ public class BigAd2017 : MonoBehaviour
     {
         // Every setting is read from the first "GameName/noof" node; a missing node or attribute
         // throws here and the coroutine stops before any ad is built.
-        XmlNode sda = (XmlNode)xmlDoc.SelectNodes("GameName/noof")[0];
+        XmlNode sda = xmlDoc.SelectNodes("GameName/noof")[0];
 
         string max = sda.Attributes.GetNamedItem("noOfBigAd").Value;
 
-        if (!string.IsNullOrEmpty(((XmlNode)xmlDoc.SelectNodes("GameName/noof")[0]).Attributes.GetNamedItem("imgUrl").Value))
+        if (!string.IsNullOrEmpty(xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("imgUrl").Value))
         {
-            images_Link = ((XmlNode)xmlDoc.SelectNodes("GameName/noof")[0]).Attributes.GetNamedItem("imgUrl").Value;
+            images_Link = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("imgUrl").Value;
         }
 
-        string canClick = ((XmlNode)xmlDoc.SelectNodes("GameName/noof")[0]).Attributes.GetNamedItem("canclickable").Value;
-        string canShowInvalid = ((XmlNode)xmlDoc.SelectNodes("GameName/noof")[0]).Attributes.GetNamedItem("canshowinvalid").Value;
+        string canClick = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("canclickable").Value;
+        string canShowInvalid = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("canshowinvalid").Value;
 
-        string _JAD_ShowExit = ((XmlNode)xmlDoc.SelectNodes("GameName/noof")[0]).Attributes.GetNamedItem("showexit").Value;
-        string _JAD_ShowBanner = ((XmlNode)xmlDoc.SelectNodes("GameName/noof")[0]).Attributes.GetNamedItem("showbanner").Value;
-        string _JAD_ShowMorGames = ((XmlNode)xmlDoc.SelectNodes("GameName/noof")[0]).Attributes.GetNamedItem("showmoregames").Value;
+        string _JAD_ShowExit = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showexit").Value;
+        string _JAD_ShowBanner = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showbanner").Value;
+        string _JAD_ShowMorGames = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showmoregames").Value;
 
         // int.Parse throws on an empty or non-numeric value, so these attributes must hold plain
         // integers.
@@ -92,12 +92,12 @@ public class BigAd2017 : MonoBehaviour
         // Pass i reads the i-th "bigAdToShow" node, so the XML lists maxCount games.
         for (int i = 0; i < maxCount; i++)
         {
-            string appName = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("appName").Value;
-            string shouldUse = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("shouldUse").Value;
-            string appId = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("appId").Value;
-            string comId = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("comId").Value;
+            string appName = xmlDoc.SelectNodes("GameName/bigAdToShow")[i].Attributes.GetNamedItem("appName").Value;
+            string shouldUse = xmlDoc.SelectNodes("GameName/bigAdToShow")[i].Attributes.GetNamedItem("shouldUse").Value;
+            string appId = xmlDoc.SelectNodes("GameName/bigAdToShow")[i].Attributes.GetNamedItem("appId").Value;
+            string comId = xmlDoc.SelectNodes("GameName/bigAdToShow")[i].Attributes.GetNamedItem("comId").Value;
 
-            string _url = ((XmlNode)xmlDoc.SelectNodes("GameName/bigAdToShow")[i]).Attributes.GetNamedItem("url").Value;
+            string _url = xmlDoc.SelectNodes("GameName/bigAdToShow")[i].Attributes.GetNamedItem("url").Value;
 
 
             JMoreGameClass newMore = new JMoreGameClass()
@@ -124,11 +124,11 @@ public class BigAd2017 : MonoBehaviour
 
         for (int i = 0; i < _UnInstalledList.Count; i++)
         {
-            GameObject tempGameObject = (GameObject)Instantiate(GuiTextuerHolder);
+            GameObject tempGameObject = Instantiate(GuiTextuerHolder);
             moreGamesTextues[i] = tempGameObject.GetComponent<GUITexture>();
             // The copy is placed under the holder's parent so it shares the holder's place in the
             // hierarchy.
-            tempGameObject.transform.parent = (GuiTextuerHolder.transform.parent).transform;
+            tempGameObject.transform.parent = GuiTextuerHolder.transform.parent;
 
             // Tries the play-mode specific image first, e.g. "<id>BigAdX.jpg" when playMod is "X",
             // and falls back to "<id>.jpg".
@@ -163,7 +163,7 @@ public class BigAd2017 : MonoBehaviour
         allAdsPic = new GameObject[maxCount];
         for (int i = 0; i < maxCount; i++)
         {
-            GameObject tt = (GameObject)Instantiate(MObj);
+            GameObject tt = Instantiate(MObj);
             tt.name = "MoreGame" + i;
             tt.transform.parent = MObj.transform.parent;
             tt.transform.localPosition = MObj.transform.localPosition;
@@ -233,13 +233,13 @@ public class BigAd2017 : MonoBehaviour
 		yield return www;
 
 		if (www.error == null) {
-			texture.texture = www.texture as Texture;
+			texture.texture = www.texture;
 		} else {
 			WWW www2 = new WWW (imglink2);
 			yield return www2;
 			if (www2.error == null)
 			{
-				texture.texture = www2.texture as Texture;
+				texture.texture = www2.texture;
 			}
 			
 		}

@@ -921,7 +921,7 @@ public class GameManager : MonoBehaviour {
 
 	void LoadEffect()
 	{
-		GameObject g = Instantiate(fireEffectPref)as GameObject;
+		GameObject g = Instantiate(fireEffectPref);
 		g.transform.position = FindObjectOfType<RCC_CarControllerV3>().transform.position;
 	}
 

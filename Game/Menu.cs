@@ -905,7 +905,7 @@ public class Menu : MonoBehaviour {
         if(JAdsHandler.instance)
         JAdsHandler.instance.ShowExitPage();
 		GameData.UnlockLevel(levelToUnlock, GameData.currentMode);
-        LevelButtons[] btns = FindObjectsOfType<LevelButtons>() as LevelButtons[];
+        LevelButtons[] btns = FindObjectsOfType<LevelButtons>();
         foreach (LevelButtons lb in btns)
         {
             lb.CheckLock();
@@ -1246,7 +1246,7 @@ public class Menu : MonoBehaviour {
                     GameData.UnlockLevel(i, 1);
                     GameData.UnlockLevel(i, 2);
                 }
-                LevelButtons[] btns = FindObjectsOfType<LevelButtons>() as  LevelButtons[];
+                LevelButtons[] btns = FindObjectsOfType<LevelButtons>();
                 foreach(LevelButtons lb in btns)
                 {
                     lb.CheckLock();

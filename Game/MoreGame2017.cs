@@ -157,7 +157,7 @@ public class MoreGame2017 : MonoBehaviour {
 		WWW www = new WWW (imglink);
 		yield return www;
 		if (www.error == null) {
-			texture.texture = (Texture)www.texture;
+			texture.texture = www.texture;
 		}
 	}
 
@@ -166,17 +166,17 @@ public class MoreGame2017 : MonoBehaviour {
 		if(isPortrait){
 			// Portrait height is 430 per slot including the unused slot 0; for example 5 gives
 			// 2150.
-			ContentScorller.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0F, (float)(noOfMoreGames * 430));
+			ContentScorller.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0F, noOfMoreGames * 430);
 
 		}
 		else{
 			// Landscape uses two columns: integer halving then one extra row of 340, so 5 gives
 			// 2*340+340=1020.
-			ContentScorller.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0F, (float)(noOfMoreGames /2 * 340F + 340F));
+			ContentScorller.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0F, noOfMoreGames /2 * 340F + 340F);
 		}
 		GameObject lastMG = null;
 		for (int i = 1; i < noOfMoreGames; i++) {
-			GameObject newMoreGame = (GameObject)Instantiate (MObj);
+			GameObject newMoreGame = Instantiate (MObj);
 			newMoreGame.name = "MoreGame" + i;
 			newMoreGame.transform.parent = MObj.transform.parent;
 			newMoreGame.transform.localPosition = MObj.transform.localPosition;
