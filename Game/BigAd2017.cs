@@ -259,14 +259,13 @@ public class BigAd2017 : MonoBehaviour
     public void CallBackFinishWork()
     {
 
-        int count = 0;
         if (_UnInstalledList.Count > 0)
         {
             _UnInstalledList.Clear();
         }
 
         _UnInstalledList = new List<JMoreGameClass>();
-        _UnInstalledList.Add(JMoreGameList.instance._UnInstalledList[count]);
+        _UnInstalledList.Add(JMoreGameList.instance._UnInstalledList[0]);
 
         StartCoroutine(CreateBigAd());
     }

@@ -232,8 +232,7 @@ public class GameManager : MonoBehaviour {
 		HideAllInGameContent();
 		Invoke("ShowBanner", 0.45f);
 		StartCoroutine(ShowAd("levelpas",0, 0));
-		AndroidJavaClass jc = new AndroidJavaClass("com.example.ucad.ADManager");
-		jc.CallStatic("ShowInsert");
+		new AndroidJavaClass("com.example.ucad.ADManager").CallStatic("ShowInsert");
 		pausePanel.SetActive(true);
 
 	}
@@ -259,8 +258,7 @@ public class GameManager : MonoBehaviour {
 
 	public void OnHomePause()
 	{
-		AndroidJavaClass jc = new AndroidJavaClass("com.example.ucad.ADManager");
-		jc.CallStatic("ShowBanner");
+		new AndroidJavaClass("com.example.ucad.ADManager").CallStatic("ShowBanner");
 		OnClick();
 		Time.timeScale = 1f;
 		pausePanel.SetActive(false);
@@ -277,8 +275,7 @@ public class GameManager : MonoBehaviour {
 	public void OnRetryPause()
 	{
 
-		AndroidJavaClass jc = new AndroidJavaClass("com.example.ucad.ADManager");
-		jc.CallStatic("ShowInsert");
+		new AndroidJavaClass("com.example.ucad.ADManager").CallStatic("ShowInsert");
 		OnClick();
 		Time.timeScale = 1f;
 
@@ -394,8 +391,7 @@ public class GameManager : MonoBehaviour {
 		currentTime = Time.time - _startTime;
 		int iMin = Mathf.FloorToInt(currentTime / 60f);
 		int iSec = Mathf.FloorToInt(currentTime - iMin * 60);
-		string Hours = string.Format("{0:0}:{1:00}", iMin, iSec);
-		return Hours;
+		return string.Format("{0:0}:{1:00}", iMin, iSec);
 	}
 
 	void TimerHandler()
@@ -814,8 +810,6 @@ public class GameManager : MonoBehaviour {
 		}
 
 
-		GameObject pos = carPos[GameData.GetLevel()];
-
 		if (GameData.GetCarMode() == 1) 
 		{
 			player = Instantiate(rally[GameData.GetVehicleNo()]);
@@ -884,8 +878,7 @@ public class GameManager : MonoBehaviour {
 	{
 
 		Debug.LogError("=====OnLevelCompleted========");
-		AndroidJavaClass jc = new AndroidJavaClass("com.example.ucad.ADManager");
-		jc.CallStatic("ShowInsert");
+		new AndroidJavaClass("com.example.ucad.ADManager").CallStatic("ShowInsert");
 
 		// This guard runs after the interstitial call, so the ad is requested even when a result
 		// page is already open and the rest of the method is skipped.
@@ -1190,8 +1183,7 @@ public class GameManager : MonoBehaviour {
 	public void XCoinsClaim()
 	{
 		Debug.LogError("=====XCoinsClaim========");
-		AndroidJavaClass jc = new AndroidJavaClass("com.example.ucad.ADManager");
-		jc.CallStatic("ShowInsert");
+		new AndroidJavaClass("com.example.ucad.ADManager").CallStatic("ShowInsert");
 		VedioSucess();
 	}
 

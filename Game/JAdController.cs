@@ -70,9 +70,7 @@ public class JAdController : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 		
 			
-			string url = "";
-			url = string.Empty+JAllIDS.urlxml;
-			WWW serverData = new WWW(url);
+			WWW serverData = new WWW(JAllIDS.urlxml);
 			 yield return serverData;
 			 bool loaded = false;
 			 if (serverData.error == null)

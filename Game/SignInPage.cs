@@ -37,8 +37,7 @@ public class SignInPage : MonoBehaviour {
     }
 	public void OnGuest(){
 		// This call works only on Android and needs the named Java class to be present.
-		AndroidJavaClass jc = new AndroidJavaClass("com.example.ucad.ADManager");
-		jc.CallStatic("ShowBanner");
+		new AndroidJavaClass("com.example.ucad.ADManager").CallStatic("ShowBanner");
 		loadingObj.SetActive (true);
 		Application.LoadLevel ("Menu");
 	}
