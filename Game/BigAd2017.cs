@@ -56,9 +56,9 @@ public class BigAd2017 : MonoBehaviour
     {
         // Every setting is read from the first "GameName/noof" node; a missing node or attribute
         // throws here and the coroutine stops before any ad is built.
-        XmlNode sda = xmlDoc.SelectNodes("GameName/noof")[0];
+        XmlNode noofNode = xmlDoc.SelectNodes("GameName/noof")[0];
 
-        string max = sda.Attributes.GetNamedItem("noOfBigAd").Value;
+        string max = noofNode.Attributes.GetNamedItem("noOfBigAd").Value;
 
         if (!string.IsNullOrEmpty(xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("imgUrl").Value))
         {
@@ -68,15 +68,15 @@ public class BigAd2017 : MonoBehaviour
         string canClick = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("canclickable").Value;
         string canShowInvalid = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("canshowinvalid").Value;
 
-        string _JAD_ShowExit = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showexit").Value;
-        string _JAD_ShowBanner = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showbanner").Value;
-        string _JAD_ShowMorGames = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showmoregames").Value;
+        string showExit = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showexit").Value;
+        string showBanner = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showbanner").Value;
+        string showMoreGames = xmlDoc.SelectNodes("GameName/noof")[0].Attributes.GetNamedItem("showmoregames").Value;
 
         // int.Parse throws on an empty or non-numeric value, so these attributes must hold plain
         // integers.
-        JAdsHandler.instance.showBanner = int.Parse(_JAD_ShowBanner);
-        JAdsHandler.instance.showExit = int.Parse(_JAD_ShowExit);
-        JAdsHandler.instance.showMoreGames = int.Parse(_JAD_ShowMorGames);
+        JAdsHandler.instance.showBanner = int.Parse(showBanner);
+        JAdsHandler.instance.showExit = int.Parse(showExit);
+        JAdsHandler.instance.showMoreGames = int.Parse(showMoreGames);
 
         // Only the exact string "1" turns the flag on; any other value leaves the previous value
         // in place.
@@ -163,27 +163,27 @@ public class BigAd2017 : MonoBehaviour
         allAdsPic = new GameObject[maxCount];
         for (int i = 0; i < maxCount; i++)
         {
-            GameObject tt = Instantiate(MObj);
-            tt.name = "MoreGame" + i;
-            tt.transform.parent = MObj.transform.parent;
-            tt.transform.localPosition = MObj.transform.localPosition;
-            tt.transform.localScale = MObj.transform.localScale;
-            tt.GetComponentInChildren<RectTransform>().sizeDelta = Vector2.zero;
-            allAdsPic[i] = tt;
+            GameObject adPage = Instantiate(MObj);
+            adPage.name = "MoreGame" + i;
+            adPage.transform.parent = MObj.transform.parent;
+            adPage.transform.localPosition = MObj.transform.localPosition;
+            adPage.transform.localScale = MObj.transform.localScale;
+            adPage.GetComponentInChildren<RectTransform>().sizeDelta = Vector2.zero;
+            allAdsPic[i] = adPage;
 
-            Sprite _smallAdSprte = null;
+            Sprite adSprite = null;
 
             // The length check is needed because maxCount can exceed the number of downloaded
             // textures.
             if (i < moreGamesTextues.Length && moreGamesTextues[i].texture != null)
             {
-                ConvertTextureToSprite(moreGamesTextues[i].texture as Texture2D, out _smallAdSprte);
-                tt.GetComponentInChildren<Image>().sprite = _smallAdSprte;
+                ConvertTextureToSprite(moreGamesTextues[i].texture as Texture2D, out adSprite);
+                adPage.GetComponentInChildren<Image>().sprite = adSprite;
 
-                Button _but = tt.GetComponentInChildren<Image>().GetComponent<Button>();
+                Button adButton = adPage.GetComponentInChildren<Image>().GetComponent<Button>();
                 // Copied into a local so each listener keeps its own URL.
                 string currentGameUrl = _UnInstalledList[i].marketUrl;
-                _but.onClick.AddListener(delegate
+                adButton.onClick.AddListener(delegate
                 {
                     OpenUrl(currentGameUrl);
                 });

@@ -406,7 +406,7 @@ public class GameManager : MonoBehaviour {
 		currentTime = levelTime - (Time.time - _startTime);
 		int iMin = Mathf.FloorToInt(currentTime / 60f);
 		int iSec = Mathf.FloorToInt(currentTime - iMin * 60);
-		string Hours = string.Format("{0:0}:{1:00}", iMin, iSec);
+		string timeLeftText = string.Format("{0:0}:{1:00}", iMin, iSec);
 
 
 		// BeamFiveSecond starts the beeps only once per countdown, guarded by isStartedBeap.
@@ -427,7 +427,7 @@ public class GameManager : MonoBehaviour {
 
 		else
 		{
-			timerText.text = Hours;
+			timerText.text = timeLeftText;
 		}
 
 	}
@@ -482,7 +482,7 @@ public class GameManager : MonoBehaviour {
 		GameData.SetCurrentLevelStar (GameData.GetLevel (), GameData.starCollected,GameData.currentMode);
 
 
-		int startTime = (int)(Time.time - _startTime);
+		int elapsedSeconds = (int)(Time.time - _startTime);
 		int vipBonus = 1;
 		if (GameData.IsVIP () || GameData.IsVIPSession()) 
 		{
@@ -491,7 +491,7 @@ public class GameManager : MonoBehaviour {
 
 		// Score is whole elapsed seconds × 20 × stars × VIP factor; for example, 45 s with 3 stars
 		// and no VIP gives 45 × 20 × 3 × 1 = 2700, and VIP doubles it to 5400.
-		int currentScore = (((startTime * 20) * GameData.starCollected) * vipBonus);
+		int currentScore = (((elapsedSeconds * 20) * GameData.starCollected) * vipBonus);
 		Debug.Log ("Score is " + currentScore);
 
 
@@ -1212,11 +1212,11 @@ public class GameManager : MonoBehaviour {
 			pos [i] = luckyBoxes[i].transform.localPosition;
 		}
 
-		// Random.Range with integers excludes the upper bound, so _r is 1 to 6, one case for each
-		// of the six orderings of three boxes.
-		int _r = Random.Range (1, 7);
+		// Random.Range with integers excludes the upper bound, so ordering is 1 to 6, one case for
+		// each of the six orderings of three boxes.
+		int ordering = Random.Range (1, 7);
 
-		switch (_r) {
+		switch (ordering) {
 			
 		case 1:
 			luckyBoxes[1].transform.localPosition = pos[1];

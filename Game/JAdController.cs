@@ -10,7 +10,7 @@ public class JAdController : MonoBehaviour {
 	
 	public static JAdController instance;
 	
-	XmlNode node1;
+	XmlNode adsNode;
     public static bool IsAdsdisable = false;
 	
 	public TextAsset saved_xml;
@@ -90,23 +90,23 @@ public class JAdController : MonoBehaviour {
 				// The bundled and downloaded XML share one layout: the first "GameName/ads" node
 				// must exist and carry every attribute read below. A page that is no XML, or a
 				// missing or non-numeric attribute, throws, and the bundled copy is read instead.
-				node1 = doc.SelectNodes("GameName/ads") [0];
+				adsNode = doc.SelectNodes("GameName/ads") [0];
 					
-				nodeVal[0] = (node1.Attributes.GetNamedItem("menu")).Value;
-				nodeVal[1] = (node1.Attributes.GetNamedItem("levelsel")).Value;
-				nodeVal[2] = (node1.Attributes.GetNamedItem("levelcom")).Value;
-				nodeVal[3] = (node1.Attributes.GetNamedItem("levelfail")).Value;
-				nodeVal[4] = (node1.Attributes.GetNamedItem("levelpas")).Value;
-				nodeVal[5] = (node1.Attributes.GetNamedItem("gamewin")).Value;
-				nodeVal[6] = (node1.Attributes.GetNamedItem("adc")).Value;
+				nodeVal[0] = (adsNode.Attributes.GetNamedItem("menu")).Value;
+				nodeVal[1] = (adsNode.Attributes.GetNamedItem("levelsel")).Value;
+				nodeVal[2] = (adsNode.Attributes.GetNamedItem("levelcom")).Value;
+				nodeVal[3] = (adsNode.Attributes.GetNamedItem("levelfail")).Value;
+				nodeVal[4] = (adsNode.Attributes.GetNamedItem("levelpas")).Value;
+				nodeVal[5] = (adsNode.Attributes.GetNamedItem("gamewin")).Value;
+				nodeVal[6] = (adsNode.Attributes.GetNamedItem("adc")).Value;
 				
-				nodeVal[7] = (node1.Attributes.GetNamedItem("adtime")).Value;
-				nodeVal[8] = (node1.Attributes.GetNamedItem("adctime")).Value;
-				upgradepage = (node1.Attributes.GetNamedItem("upgradepage")).Value;
-				storepage = (node1.Attributes.GetNamedItem("storepage")).Value;
+				nodeVal[7] = (adsNode.Attributes.GetNamedItem("adtime")).Value;
+				nodeVal[8] = (adsNode.Attributes.GetNamedItem("adctime")).Value;
+				upgradepage = (adsNode.Attributes.GetNamedItem("upgradepage")).Value;
+				storepage = (adsNode.Attributes.GetNamedItem("storepage")).Value;
 				
 				
-				initializeType = (node1.Attributes.GetNamedItem("init")).Value;
+				initializeType = (adsNode.Attributes.GetNamedItem("init")).Value;
 				
 				
 				// int.Parse throws on a non-numeric value. Cooldowns are in seconds and are
@@ -116,9 +116,9 @@ public class JAdController : MonoBehaviour {
 				
 				// Slots 1 and 2 both read "utime", so timeToU and timeToAmz always end up equal
 				// here. Slot 3 is never filled.
-				nodeTime[0] = (node1.Attributes.GetNamedItem("ctime")).Value;
-				nodeTime[1] = (node1.Attributes.GetNamedItem("utime")).Value;
-				nodeTime[2] = (node1.Attributes.GetNamedItem("utime")).Value;
+				nodeTime[0] = (adsNode.Attributes.GetNamedItem("ctime")).Value;
+				nodeTime[1] = (adsNode.Attributes.GetNamedItem("utime")).Value;
+				nodeTime[2] = (adsNode.Attributes.GetNamedItem("utime")).Value;
 	
 				timeToC = int.Parse(nodeTime[0]);
 				timeToU = int.Parse(nodeTime[1]);
@@ -145,28 +145,28 @@ public class JAdController : MonoBehaviour {
 				GetComponent<BigAd2017>().Initialize(doc);
 				GetComponent<JMoreGameList>().Initialize(doc);
 				
-				node1 = doc.SelectNodes("GameName/ads") [0];
+				adsNode = doc.SelectNodes("GameName/ads") [0];
 					
-				nodeVal[0] = (node1.Attributes.GetNamedItem("menu")).Value;
-				nodeVal[1] = (node1.Attributes.GetNamedItem("levelsel")).Value;
-				nodeVal[2] = (node1.Attributes.GetNamedItem("levelcom")).Value;
-				nodeVal[3] = (node1.Attributes.GetNamedItem("levelfail")).Value;
-				nodeVal[4] = (node1.Attributes.GetNamedItem("levelpas")).Value;
-				nodeVal[5] = (node1.Attributes.GetNamedItem("gamewin")).Value;
-				nodeVal[6] = (node1.Attributes.GetNamedItem("adc")).Value;
-				nodeVal[7] = (node1.Attributes.GetNamedItem("adtime")).Value;
-				nodeVal[8] = (node1.Attributes.GetNamedItem("adctime")).Value;
+				nodeVal[0] = (adsNode.Attributes.GetNamedItem("menu")).Value;
+				nodeVal[1] = (adsNode.Attributes.GetNamedItem("levelsel")).Value;
+				nodeVal[2] = (adsNode.Attributes.GetNamedItem("levelcom")).Value;
+				nodeVal[3] = (adsNode.Attributes.GetNamedItem("levelfail")).Value;
+				nodeVal[4] = (adsNode.Attributes.GetNamedItem("levelpas")).Value;
+				nodeVal[5] = (adsNode.Attributes.GetNamedItem("gamewin")).Value;
+				nodeVal[6] = (adsNode.Attributes.GetNamedItem("adc")).Value;
+				nodeVal[7] = (adsNode.Attributes.GetNamedItem("adtime")).Value;
+				nodeVal[8] = (adsNode.Attributes.GetNamedItem("adctime")).Value;
 				
-				upgradepage = (node1.Attributes.GetNamedItem("upgradepage")).Value;
-				storepage = (node1.Attributes.GetNamedItem("storepage")).Value;
-				initializeType = (node1.Attributes.GetNamedItem("init")).Value;
+				upgradepage = (adsNode.Attributes.GetNamedItem("upgradepage")).Value;
+				storepage = (adsNode.Attributes.GetNamedItem("storepage")).Value;
+				initializeType = (adsNode.Attributes.GetNamedItem("init")).Value;
 				
 				timeToLoad = int.Parse(nodeVal[7]);
 				timeToLoadAdc = int.Parse(nodeVal[8]);
 				
-				nodeTime[0] = (node1.Attributes.GetNamedItem("ctime")).Value;
-				nodeTime[1] = (node1.Attributes.GetNamedItem("utime")).Value;
-				nodeTime[2] = (node1.Attributes.GetNamedItem("utime")).Value;
+				nodeTime[0] = (adsNode.Attributes.GetNamedItem("ctime")).Value;
+				nodeTime[1] = (adsNode.Attributes.GetNamedItem("utime")).Value;
+				nodeTime[2] = (adsNode.Attributes.GetNamedItem("utime")).Value;
 	
 				timeToC = int.Parse(nodeTime[0]);
 				timeToU = int.Parse(nodeTime[1]);

@@ -14,7 +14,7 @@ public class JAdsHandler : MonoBehaviour
 
     private BigAd2017 _bigAd2017;
     private SmallAd2017 _smallAd2017;
-    private JMoreGameList _moreGame2017;
+    private JMoreGameList _moreGameList;
 
     [HideInInspector]
     public bool isShowing;
@@ -49,7 +49,7 @@ public class JAdsHandler : MonoBehaviour
 
         _bigAd2017 = GetComponent<BigAd2017>();
         _smallAd2017 = GetComponent<SmallAd2017>();
-        _moreGame2017 = GetComponent<JMoreGameList>();
+        _moreGameList = GetComponent<JMoreGameList>();
     }
 
     void Start()
@@ -77,7 +77,7 @@ public class JAdsHandler : MonoBehaviour
     public void ShowExitPage()
     {
         // A zero showExit from the XML disables this page even when its image is ready.
-        if (!_moreGame2017.isExitPicReady || showExit == 0) return;
+        if (!_moreGameList.isExitPicReady || showExit == 0) return;
         HideAllToShow();
 
         exitPage.SetActive(true);
@@ -89,7 +89,7 @@ public class JAdsHandler : MonoBehaviour
 
     public void ShowExitPage2()
     {
-        if (!_moreGame2017.isMoreGameReady || showMoreGames == 0) return;
+        if (!_moreGameList.isMoreGameReady || showMoreGames == 0) return;
         HideAllToShow();
 
         exitpage2.SetActive(true);
@@ -197,7 +197,7 @@ public class JAdsHandler : MonoBehaviour
     public void ShowMoreGame()
     {
         // If the overlay is off or not ready, the store page opens instead.
-        if (!_moreGame2017.isMoreGameReady || showMoreGames == 0)
+        if (!_moreGameList.isMoreGameReady || showMoreGames == 0)
         {
             Application.OpenURL(JAds.JAllIDS.moregameUrl);
             return;

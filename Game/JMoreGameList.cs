@@ -108,13 +108,13 @@ public class JMoreGameList : MonoBehaviour
 		// throws.
 		for( int i = 1; i < noOfMoreGames; i++ )
 		{
-			XmlNode node2 = xmlDoc.SelectNodes( "GameName/mg" + i )[0];
+			XmlNode gameNode = xmlDoc.SelectNodes( "GameName/mg" + i )[0];
 
-			string appName = ( (XmlElement)node2 ).GetAttributeNode( "appName" ).Value;
-			string appId = ( (XmlElement)node2 ).GetAttributeNode( "appId" ).Value;
-			string comId = ( (XmlElement)node2 ).GetAttributeNode( "comId" ).Value;
-			string appExtName = ( (XmlElement)node2 ).GetAttributeNode( "appextraname" ).Value;
-			string url = ( (XmlElement)node2 ).GetAttributeNode( "url" ).Value;
+			string appName = ( (XmlElement)gameNode ).GetAttributeNode( "appName" ).Value;
+			string appId = ( (XmlElement)gameNode ).GetAttributeNode( "appId" ).Value;
+			string comId = ( (XmlElement)gameNode ).GetAttributeNode( "comId" ).Value;
+			string appExtName = ( (XmlElement)gameNode ).GetAttributeNode( "appextraname" ).Value;
+			string url = ( (XmlElement)gameNode ).GetAttributeNode( "url" ).Value;
 			fetchedList.Add( new JMoreGameClass { comId = comId, gameId = appId, marketUrl = url, appExtraImageName = appExtName, texture = null } );
 		}
 
@@ -337,7 +337,7 @@ public class JMoreGameList : MonoBehaviour
 			ContentScorller.GetComponent<RectTransform>().sizeDelta = new Vector2( 0, ( ( _UnInstalledList.Count / 2 ) * 340 ) + 680 );
 		}
 
-		GameObject Obj = null;
+		GameObject previousTile = null;
 
 		moreGameSprite = new Sprite[_UnInstalledList.Count];
 
@@ -377,11 +377,11 @@ public class JMoreGameList : MonoBehaviour
 				} );
 				isMoreGameReady = true;
 			}
-			if( Obj )
+			if( previousTile )
 			{
 				if( isPortrait )
 				{
-					go.transform.localPosition = Obj.transform.localPosition + new Vector3( 0, -320f, 0 );
+					go.transform.localPosition = previousTile.transform.localPosition + new Vector3( 0, -320f, 0 );
 				}
 				else
 				{
@@ -389,15 +389,15 @@ public class JMoreGameList : MonoBehaviour
 					// tile. Odd tiles start a new row 320 lower at x = 0.
 					if( i % 2 == 0 )
 					{
-						go.transform.localPosition = new Vector3( 402f, Obj.transform.localPosition.y, 0 );
+						go.transform.localPosition = new Vector3( 402f, previousTile.transform.localPosition.y, 0 );
 					}
 					else
 					{
-						go.transform.localPosition = new Vector3( 0f, Obj.transform.localPosition.y - 320, 0 );
+						go.transform.localPosition = new Vector3( 0f, previousTile.transform.localPosition.y - 320, 0 );
 					}
 				}
 			}
-			Obj = go;
+			previousTile = go;
 		}
 		// The parent is moved under the scroller only after all tiles are placed.
 		ParentObj.transform.parent = ContentScorller.transform;

@@ -89,7 +89,7 @@ public class Menu : MonoBehaviour {
     /// Videos still needed for the current car, computed as watchNTime minus the videos already
     /// stored. The "Car" branch of the video callback compares against it.
     /// </summary>
-    int watchCount_;
+    int carWatchCountLeft;
     /// <summary>
     /// Count of videos watched in this run, shared by the level and car unlock flows. Each flow
     /// resets it when its unlock is done, and the car flow also when its chain starts.
@@ -711,8 +711,8 @@ public class Menu : MonoBehaviour {
             retroCars[GetCurrentPlayerIndex()].SetActive(true);
         }
         priceText.text = string.Empty + price[GetCurrentPlayerIndex()];
-        watchCount_ = watchNTime[GetCurrentPlayerIndex()] - GameData.AlreadyWatchVideo(GetCurrentPlayerIndex(), "Car");
-        watchToUnlockCarNText.text = watchCount_ + "X";
+        carWatchCountLeft = watchNTime[GetCurrentPlayerIndex()] - GameData.AlreadyWatchVideo(GetCurrentPlayerIndex(), "Car");
+        watchToUnlockCarNText.text = carWatchCountLeft + "X";
     }
 
     void OnPlayerSelectionClose()
@@ -854,9 +854,9 @@ public class Menu : MonoBehaviour {
             case "Car":
                 watchCount++;
                 
-                // watchCount_ already subtracts the stored videos, so only videos from this
+                // carWatchCountLeft already subtracts the stored videos, so only videos from this
                 // session count toward it.
-                if (watchCount >= watchCount_)
+                if (watchCount >= carWatchCountLeft)
                 {
                     
 					PopUpManager.instance.OnClosePopUP();
@@ -951,8 +951,8 @@ public class Menu : MonoBehaviour {
         {
             OnCallBackVideo();
         }
-        watchCount_ = watchNTime[GetCurrentPlayerIndex()] - GameData.AlreadyWatchVideo(GetCurrentPlayerIndex(), "Car");
-        watchToUnlockCarNText.text = watchCount_ + "X";
+        carWatchCountLeft = watchNTime[GetCurrentPlayerIndex()] - GameData.AlreadyWatchVideo(GetCurrentPlayerIndex(), "Car");
+        watchToUnlockCarNText.text = carWatchCountLeft + "X";
         PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.retry, PopUpManager.TypeOfMessage.pleaseWait);
     }
     #endregion

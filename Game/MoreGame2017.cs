@@ -84,11 +84,11 @@ public class MoreGame2017 : MonoBehaviour {
 		moreGameSprite = new Sprite[noOfMoreGames];
 	    for (int i = 1; i < noOfMoreGames; i++)
 		{
-		    XmlNode node1 = xmlDoc.SelectNodes("GameName/mg" + i)[0];
-	        string appName=node1.Attributes.GetNamedItem("appName").Value;
-			string appId=node1.Attributes.GetNamedItem("appId").Value;
-			string comId=node1.Attributes.GetNamedItem("comId").Value;
-			string appExtraImageName1 = node1.Attributes.GetNamedItem("appextraname").Value;
+		    XmlNode gameNode = xmlDoc.SelectNodes("GameName/mg" + i)[0];
+	        string appName=gameNode.Attributes.GetNamedItem("appName").Value;
+			string appId=gameNode.Attributes.GetNamedItem("appId").Value;
+			string comId=gameNode.Attributes.GetNamedItem("comId").Value;
+			string appExtraImageName1 = gameNode.Attributes.GetNamedItem("appextraname").Value;
 			string marketUrl=market_Link+comId+appId;
 		    GameObject newMoreGameTexture = Object.Instantiate(GuiTextuerHolder) ;
 			moreGamesTextues[i] = newMoreGameTexture.GetComponent<GUITexture> ();

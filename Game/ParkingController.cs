@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class ParkingController : MonoBehaviour
 {
-	GameManager GameM;
+	GameManager gameManager;
 	public string message ;
 	public string colliderName ;
 	// Use this for initialization
 	void Start ()
 	{
 		Debug.LogError("====ParkingController======" +this.name);
-		GameM = FindObjectOfType(typeof(GameManager)) as GameManager;
+		gameManager = FindObjectOfType(typeof(GameManager)) as GameManager;
 	}
 	
 	// Update is called once per frame
@@ -26,7 +26,7 @@ public class ParkingController : MonoBehaviour
 	{
 		if(col.name == colliderName)
 		{
-			GameM.OnPark(message);
+			gameManager.OnPark(message);
 		}
 	}
 
@@ -34,7 +34,7 @@ public class ParkingController : MonoBehaviour
 	{
 		if(col.name == colliderName)
 		{
-			GameM.OnNotPark(message);
+			gameManager.OnNotPark(message);
 		}
 	}
 }
