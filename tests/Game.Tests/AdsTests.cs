@@ -7,7 +7,7 @@ public class AdsTests : GameTest
 	static readonly string[] Pictures = { "sample.game1.jpg", "sample.game2.jpg", "sample.game3.jpg", "sample.game4.jpg" };
 
 	[Fact]
-	public void J35_SetupReadsTheServedXmlElseTheBundledCopyAndABadBundledCopyStopsIt()
+	public void SetupReadsTheServedXmlElseTheBundledCopyAndABadBundledCopyStopsIt()
 	{
 		JAds.JAllIDS.urlxml = ServeXml("init=\"0\">init=\"1\"");
 		Start("Splash");
@@ -40,7 +40,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void J36_SlotsShowThroughTheirNetworkWithCooldownsUntilNoAdsIsBought()
+	public void SlotsShowThroughTheirNetworkWithCooldownsUntilNoAdsIsBought()
 	{
 		Start("Splash");
 		Do("wait 121", "send Ads ShowAd menu", "send Ads ShowAd menu");
@@ -66,7 +66,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void J37_BigPromoAdShowsFromTheMenuClosesAndOpensTheStoreOnce()
+	public void BigPromoAdShowsFromTheMenuClosesAndOpensTheStoreOnce()
 	{
 		const string promo = "shouldUse=\"1\" appId=\"sample.game1\" comId=\"com.example.\" url=\"market://details?id=com.example.sample.game1\"";
 		string second = " /><bigAdToShow appName=\"Sample Game 2\" " + promo.Replace("game1", "game2");
@@ -94,7 +94,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void J38_MoreGamesTilesExitPagesAndTheSmallAd()
+	public void MoreGamesTilesExitPagesAndTheSmallAd()
 	{
 		JAds.JAllIDS.urlxml = ServeXml("", Pictures);
 		Start("SignInPage");

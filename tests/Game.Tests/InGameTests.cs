@@ -26,7 +26,7 @@ public class InGameTests : GameTest
 	static GameManager Game { get { return GameManager.instance; } }
 
 	[Fact]
-	public void J23_LevelStartPlacesTheChosenCarAndStartsTheGame()
+	public void LevelStartPlacesTheChosenCarAndStartsTheGame()
 	{
 		Play(2, 3);
 		Assert.Equal("skybox1", RenderSettings.skybox.name);
@@ -48,7 +48,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J24_TimerCountsDownTurnsRedAndOpensSaveMeAtZero()
+	public void TimerCountsDownTurnsRedAndOpensSaveMeAtZero()
 	{
 		Play();
 		Do("wait 170");
@@ -65,7 +65,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J25_SaveMeContinuesForCoinsOrAVideoAndCloseFailsTheLevel()
+	public void SaveMeContinuesForCoinsOrAVideoAndCloseFailsTheLevel()
 	{
 		GameData.SetCoins(250);
 		Play();
@@ -88,7 +88,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J26_ParkingInAllThreeTriggersWithTheParkGearCompletesTheLevelAndLeavingCancels()
+	public void ParkingInAllThreeTriggersWithTheParkGearCompletesTheLevelAndLeavingCancels()
 	{
 		Play();
 		Do("touch ParkFront OnTriggerStay colBody", "touch ParkBack OnTriggerStay colBody", "send GameManager OnParkGear");
@@ -106,7 +106,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J27_LevelCompletedUnlocksTheNextLevelAndSavesAndShowsTheScore()
+	public void LevelCompletedUnlocksTheNextLevelAndSavesAndShowsTheScore()
 	{
 		Play();
 		Do("wait 10");
@@ -131,7 +131,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J28_NextLevelOffersLuckyBoxesAndHomeOrRetryLeave()
+	public void NextLevelOffersLuckyBoxesAndHomeOrRetryLeave()
 	{
 		Play();
 		Complete();
@@ -158,7 +158,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J28_MinuteRewardXCoinsAndTheBoxThatOpensAll()
+	public void MinuteRewardXCoinsAndTheBoxThatOpensAll()
 	{
 		Play();
 		Complete();
@@ -182,7 +182,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J29_CrashFailsTheLevelOrOffersRescueAfterASavePoint()
+	public void CrashFailsTheLevelOrOffersRescueAfterASavePoint()
 	{
 		Play();
 		Do("touch " + Car + " OnCollisionEnter Obstacle", "wait 3.1");
@@ -206,7 +206,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J30_LevelFailedPageRetriesOrGoesHome()
+	public void LevelFailedPageRetriesOrGoesHome()
 	{
 		Play();
 		Do("touch " + Car + " OnCollisionEnter Obstacle", "wait 3.1", "send GameManager OnRetryFail", "wait 4.6");
@@ -217,7 +217,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J31_PauseFreezesTimeAndSoundUntilResumeHomeOrRetry()
+	public void PauseFreezesTimeAndSoundUntilResumeHomeOrRetry()
 	{
 		Play();
 		Do("send GameManager OnPauseBtn");
@@ -240,7 +240,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J32_ControlsLayoutsPedalSoundBrakeDirectionAndCamera()
+	public void ControlsLayoutsPedalSoundBrakeDirectionAndCamera()
 	{
 		Play();
 		Do("send GameManager CheckControl 1");
@@ -267,7 +267,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J33_InGameVideoGivesFiveHundredCoins()
+	public void InGameVideoGivesFiveHundredCoins()
 	{
 		Play();
 		Do("send GameManager OnWatchToGetCoins", "wait 1.1");
@@ -276,7 +276,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J34_TheCarBodyInTheAiTriggerSendsTheAiCarsOff()
+	public void TheCarBodyInTheAiTriggerSendsTheAiCarsOff()
 	{
 		Play();
 		Do("touch AITrigger OnTriggerEnter SavePoint");
@@ -286,7 +286,7 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void J18_J20_InGameSubscribeRateLeaderboardAchievementsAndMoreGames()
+	public void InGameSubscribeRateLeaderboardAchievementsAndMoreGames()
 	{
 		Play();
 		Do("send GameManager YouTubeScribeClick");

@@ -9,7 +9,7 @@ public class MenuTests : GameTest
 	static Vector3 Position(string path) { return Obj(path).transform.localPosition; }
 
 	[Fact]
-	public void J4_MenuOpensWithMusicCoinsTitleAdRotationAndShareButtons()
+	public void MenuOpensWithMusicCoinsTitleAdRotationAndShareButtons()
 	{
 		PlayerPrefs.SetString("Music", "On");
 		GameData.SetCoins(120);
@@ -38,7 +38,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J5_LevelSelectionSlidesInScrollsToTheSavedLevelAndCloses()
+	public void LevelSelectionSlidesInScrollsToTheSavedLevelAndCloses()
 	{
 		GameData.SetLevel(3);
 		Start("Menu");
@@ -56,7 +56,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J6_VideosChainUntilTheLevelUnlocks()
+	public void VideosChainUntilTheLevelUnlocks()
 	{
 		Start("Menu");
 		OpenLevels();
@@ -77,7 +77,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J7_PickingAnOpenLevelSavesItAndOpensCarSelectionWithTheDealEverySecondTime()
+	public void PickingAnOpenLevelSavesItAndOpensCarSelectionWithTheDealEverySecondTime()
 	{
 		Start("Menu");
 		OpenCars();
@@ -92,7 +92,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J8_CarSelectionBrowsesCarsAndModesAndIgnoresAQuickSecondTap()
+	public void CarSelectionBrowsesCarsAndModesAndIgnoresAQuickSecondTap()
 	{
 		Start("Menu");
 		OpenCars();
@@ -119,7 +119,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J9_BuyingACarTakesItsPriceAndUnlocksItInBothModes()
+	public void BuyingACarTakesItsPriceAndUnlocksItInBothModes()
 	{
 		GameData.SetCoins(60000);
 		Start("Menu");
@@ -143,7 +143,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J10_VideosChainUntilTheCarUnlocks()
+	public void VideosChainUntilTheCarUnlocks()
 	{
 		Start("Menu");
 		OpenCars();
@@ -160,7 +160,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J11_PlayingSavesTheCarAndLoadsInGameButALockedCarGoesToTheStore()
+	public void PlayingSavesTheCarAndLoadsInGameButALockedCarGoesToTheStore()
 	{
 		Start("Menu");
 		OpenCars();
@@ -179,7 +179,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J12_ShopClosesBackToThePageItWasOpenedFrom()
+	public void ShopClosesBackToThePageItWasOpenedFrom()
 	{
 		Start("Menu");
 		Do("send Menu OnShop", "wait 1");
@@ -197,7 +197,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J13_BackButtonClosesThePageAndTheBackKeyTogglesTheExitPage()
+	public void BackButtonClosesThePageAndTheBackKeyTogglesTheExitPage()
 	{
 		Start("Menu");
 		OpenLevels();
@@ -212,7 +212,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J14_CoinVideoGivesFiveHundredCoins()
+	public void CoinVideoGivesFiveHundredCoins()
 	{
 		Start("Menu");
 		Do("send Menu OnWatchToGetCoins", "wait 2");
@@ -222,7 +222,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J15_DailyRewardSetsTheNextNoticeAndTweensThePageAgain()
+	public void DailyRewardSetsTheNextNoticeAndTweensThePageAgain()
 	{
 		Start("Menu");
 		OpenLevels();
@@ -234,7 +234,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J16_PurchasesGoToTheStoreWhichAnswersUnpaidUnlessATestMakesItReportOne()
+	public void PurchasesGoToTheStoreWhichAnswersUnpaidUnlessATestMakesItReportOne()
 	{
 		Start("Menu");
 		foreach (string buy in new[] { "OnNoAds", "OnVip", "OnUnlockVechiclePurchase", "OnCoinsPurchase" }) Do("send Menu " + buy);
@@ -254,7 +254,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J17_GoogleAndFacebookSignInGiveTheirBonusOnce()
+	public void GoogleAndFacebookSignInGiveTheirBonusOnce()
 	{
 		Start("Menu");
 		Do("send Menu SignInGoogle");
@@ -269,7 +269,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J18_YouTubeSubscriptionRewardsOnceAndSwapsTheListForFreeCredit()
+	public void YouTubeSubscriptionRewardsOnceAndSwapsTheListForFreeCredit()
 	{
 		Start("Menu");
 		Assert.True(Obj("youtubeSubs_LS").activeSelf && !Obj("freecredit_LS").activeSelf);
@@ -291,7 +291,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J19_SharingPostsAndWhatsAppSharesGiveCoins()
+	public void SharingPostsAndWhatsAppSharesGiveCoins()
 	{
 		Start("Menu");
 		Do("send Menu OnShare");
@@ -303,7 +303,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J20_RateMoreGamesLeaderboardAndAchievements()
+	public void RateMoreGamesLeaderboardAndAchievements()
 	{
 		Start("Menu");
 		Do("send Menu OnRate", "send Menu OnMoreGame", "send Menu OnLeaderBoard", "send Menu OnAchievements");
@@ -314,7 +314,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J21_SettingsCallTheNativePopupAndQuitEndsTheProgram()
+	public void SettingsCallTheNativePopupAndQuitEndsTheProgram()
 	{
 		Start("Menu");
 		Do("send Menu OnSettingOpen");
@@ -324,7 +324,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J22_SoundStartsOnAndTogglesAndTheVipBadgeShowsNoVipWithoutThePurchase()
+	public void SoundStartsOnAndTogglesAndTheVipBadgeShowsNoVipWithoutThePurchase()
 	{
 		Start("Menu");
 		Assert.Equal("On", PlayerPrefs.GetString("Sound"));

@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests : GameTest
 {
 	[Fact]
-	public void J1_SplashLoadsSignInPageAfterThreeSecondsOrMenuOnceTheBonusWasTaken()
+	public void SplashLoadsSignInPageAfterThreeSecondsOrMenuOnceTheBonusWasTaken()
 	{
 		string prefs = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N") + ".json");
 		RunHost(prefs, "wait 2.9", "show", "wait 0.2", "show", "send SignInPage onSigIn", "wait 0.1");
@@ -27,7 +27,7 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void J2_GoogleSignInGivesTheBonusOnceAndLoadsMenu()
+	public void GoogleSignInGivesTheBonusOnceAndLoadsMenu()
 	{
 		Start("SignInPage");
 		Do("send SignInPage onSigIn");
@@ -45,7 +45,7 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void J3_GuestCallsTheNativeBannerAndLoadsMenuWithoutCoins()
+	public void GuestCallsTheNativeBannerAndLoadsMenuWithoutCoins()
 	{
 		Start("SignInPage");
 		Do("send SignInPage OnGuest", "wait 0.1");
